@@ -1,0 +1,103 @@
+// Stand-in for the AdMob SDK (GoogleMobileAds.Api): ads fill at once when loaded; a shown
+// interstitial closes at once, a shown rewarded video rewards then closes.
+using System;
+
+namespace GoogleMobileAds.Api
+{
+    public class AdRequest
+    {
+        private AdRequest() { }
+
+        public class Builder
+        {
+            public Builder AddTestDevice(string deviceId) => this;
+            public AdRequest Build() => new AdRequest();
+        }
+    }
+
+    public class AdSize
+    {
+        public static readonly AdSize Banner = new AdSize(320, 50);
+        public AdSize(int width, int height) { }
+    }
+
+    public class AdFailedToLoadEventArgs : EventArgs { }
+
+    public class CustomNativeEventArgs : EventArgs { }
+
+    public class Reward : EventArgs
+    {
+        public string Type { get; } = "Reward";
+        public double Amount { get; } = 1;
+    }
+
+    public class BannerView
+    {
+        public event EventHandler<EventArgs> OnAdLoaded;
+
+        public BannerView(string adUnitId, AdSize adSize, AdPosition position) { }
+
+        public void LoadAd(AdRequest request) => OnAdLoaded?.Invoke(this, EventArgs.Empty);
+        public void Show() { }
+        public void Hide() { }
+    }
+
+    public class InterstitialAd
+    {
+        /// <summary>Test switch: while true, no interstitial is loaded and loads do not fill.</summary>
+        public static bool NoFill;
+
+        private bool loaded;
+
+        public event EventHandler<EventArgs> OnAdClosed;
+
+        public InterstitialAd(string adUnitId) { }
+
+        public void LoadAd(AdRequest request) => loaded = !NoFill;
+        public bool IsLoaded() => loaded && !NoFill;
+        public void Destroy() => loaded = false;
+
+        public void Show()
+        {
+            if (!IsLoaded()) return;
+            loaded = false;
+            Console.WriteLine("AdMob: interstitial shown");
+            OnAdClosed?.Invoke(this, EventArgs.Empty);
+        }
+    }
+
+    public class RewardBasedVideoAd
+    {
+        /// <summary>Test switch: while true, no video is loaded and loads raise OnAdFailedToLoad.</summary>
+        public static bool NoFill;
+
+        public static RewardBasedVideoAd Instance { get; } = new RewardBasedVideoAd();
+
+        private bool loaded;
+
+        public event EventHandler<EventArgs> OnAdLoaded;
+        public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
+        public event EventHandler<Reward> OnAdRewarded;
+        public event EventHandler<EventArgs> OnAdClosed;
+
+        private RewardBasedVideoAd() { }
+
+        public void LoadAd(AdRequest request, string adUnitId)
+        {
+            loaded = !NoFill;
+            if (loaded) OnAdLoaded?.Invoke(this, EventArgs.Empty);
+            else OnAdFailedToLoad?.Invoke(this, new AdFailedToLoadEventArgs());
+        }
+
+        public bool IsLoaded() => loaded && !NoFill;
+
+        public void Show()
+        {
+            if (!IsLoaded()) return;
+            loaded = false;
+            Console.WriteLine("AdMob: rewarded video shown");
+            OnAdRewarded?.Invoke(this, new Reward());
+            OnAdClosed?.Invoke(this, EventArgs.Empty);
+        }
+    }
+}
