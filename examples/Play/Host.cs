@@ -2,6 +2,7 @@
 // object and the object holding GameManager), makes the prefabs loadable, runs frames, and turns
 // typed lines into taps. The tests start the game through it too.
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
@@ -75,8 +76,26 @@ public static class Host
         }
     }
 
-    /// <summary>An active scene object by name (first match) or by a path with '/'.</summary>
-    public static GameObject Find(string name) => GameObject.Find(name) ?? throw new ArgumentException("no active object " + name);
+    /// <summary>
+    /// A scene object by name (first match) or by the end of its path with '/': an active one, or
+    /// else an inactive one under an active parent, as a button wired to SetActive reaches it.
+    /// </summary>
+    public static GameObject Find(string name)
+    {
+        var all = new List<(Transform t, string path)>();
+        foreach (GameObject root in new[] { "UIRoot", "GameManager" }.Select(GameObject.Find).Where(g => g != null))
+            Collect(root.transform, root.name, all);
+        var found = all.Where(e => e.t.name == name || e.path.EndsWith("/" + name)).Select(e => e.t.gameObject).ToList();
+        return found.FirstOrDefault(g => g.activeInHierarchy)
+            ?? found.FirstOrDefault(g => g.transform.parent != null && g.transform.parent.gameObject.activeInHierarchy)
+            ?? throw new ArgumentException("no active object " + name);
+    }
+
+    static void Collect(Transform t, string path, List<(Transform, string)> all)
+    {
+        all.Add((t, path));
+        foreach (Transform child in t) Collect(child, path + "/" + child.name, all);
+    }
 
     /// <summary>Calls a public method of the object or one of its components, as a wired button does; a picture that takes no clicks can't be tapped.</summary>
     static void Tap(GameObject go, string method, string arg)
