@@ -79,13 +79,23 @@ public static class Host
     /// <summary>
     /// A scene object by name (first match) or by the end of its path with '/': an active one, or
     /// else an inactive one under an active parent, as a button wired to SetActive reaches it.
+    /// "NAME#N" takes the N-th active match.
     /// </summary>
     public static GameObject Find(string name)
+    {
+        string[] parts = name.Split('#');
+        if (parts.Length == 2)
+            return Find(parts[0], int.Parse(parts[1]));
+        return Find(name, 0);
+    }
+
+    static GameObject Find(string name, int nth)
     {
         var all = new List<(Transform t, string path)>();
         foreach (GameObject root in new[] { "UIRoot", "GameManager" }.Select(GameObject.Find).Where(g => g != null))
             Collect(root.transform, root.name, all);
         var found = all.Where(e => e.t.name == name || e.path.EndsWith("/" + name)).Select(e => e.t.gameObject).ToList();
+        if (nth > 0) return found.Where(g => g.activeInHierarchy).ElementAtOrDefault(nth - 1) ?? throw new ArgumentException("no active object " + name + "#" + nth);
         return found.FirstOrDefault(g => g.activeInHierarchy)
             ?? found.FirstOrDefault(g => g.transform.parent != null && g.transform.parent.gameObject.activeInHierarchy)
             ?? throw new ArgumentException("no active object " + name);
