@@ -143,6 +143,7 @@ public class Window_Bag : WindowBase
             item = AddItem();
         }
         item.Refresh(info);
+        item.gameObject.SetActive(true); // a reused slot may have been hidden by RemoveItem
         Sort();
         // Scrolls one spacing per item beyond five. For example, 7 items with spacing 100 scroll
         // to 200.
