@@ -71,7 +71,7 @@ public class Window_Tips : WindowBase
             {
                 TimeSpan lostTime = new TimeSpan(0, 0, lestTime);
                 m_LeftTimeText.SetText(TextID.FreeTip);
-                m_LeftTimeText.text +=  " : " + string.Format("{0:hh:mm:ss}", lostTime).Substring(3);
+                m_LeftTimeText.text +=  " : " + string.Format("{0:hh\\:mm\\:ss}", lostTime).Substring(3);
             }
             else
             {
