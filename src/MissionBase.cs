@@ -92,15 +92,9 @@ public class MissionBase : MonoBehaviour {
 
         m_Chat = WindowManager.Instance.OpenWindow<Window_Chat>(WindowName.Window_Chat);
 
-        // Always shows the first chat set, so m_ChatDatas must not be empty; the ad timer starts
-        // only after the chat finishes.
-        m_Chat.OpenWindow(m_ChatDatas[0], 
-            ()=>
-            {
-                //开始计时
-                m_AdManager.StartTimer();
-            },
-            true);
+        // Always shows the first chat set, so m_ChatDatas must not be empty; the chat's Close starts
+        // the ad timer once it finishes.
+        m_Chat.OpenWindow(m_ChatDatas[0], null, true);
 
         //解锁
         if (PlayerPrefs.GetInt(m_MissionName.ToString() + "Tip") == 1)

@@ -57,7 +57,7 @@ public class AdTests : GameTest, IDisposable
         Assert.False(Active("AdMaskGo"));
         HintTests.Enter();
         int ads = Ads;
-        Assert.True(ads > 0);
+        Assert.Equal(1, ads);
         Assert.True(Active("AdMaskGo"));
         Assert.True(Music);
         Do("wait 170");
