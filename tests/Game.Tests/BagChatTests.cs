@@ -14,7 +14,7 @@ public class BagChatTests : GameTest
     static void StartMission1()
     {
         Do("tap Window_Start(Clone) Btn_MissionClick");
-        Mission1Tests.Talk();
+        Talk();
     }
 
     [Fact]

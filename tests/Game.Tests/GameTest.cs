@@ -13,7 +13,7 @@ public abstract class GameTest
 {
     protected GameTest()
     {
-        PlayerPrefs.FilePath = Path.Combine(Path.GetTempPath(), "GameTestPrefs.json");
+        PlayerPrefs.FilePath = Path.Combine(Path.GetTempPath(), $"GameTestPrefs{System.Environment.ProcessId}.json");
         File.Delete(PlayerPrefs.FilePath);
         Host.Start();
     }
@@ -28,4 +28,26 @@ public abstract class GameTest
     protected static string TextOf(string name) => Get<Text>(name).text;
 
     protected static bool Active(string name) => GameObject.Find(name) != null;
+
+    /// <summary>Starts mission n from the menu, saved as unlocked.</summary>
+    protected static void StartMission(int n)
+    {
+        PlayerPrefs.SetInt("Mission" + n, 1);
+        Host.Start();
+        Do("tap Window_Start(Clone) Btn_MissionClick");
+    }
+
+    /// <summary>Reads the open dialogue to its end.</summary>
+    protected static void Talk()
+    {
+        for (int i = 0; i < 10 && Active("Window_Chat(Clone)"); i++) Do("tap Window_Chat(Clone) Btn_ContentClick");
+    }
+
+    /// <summary>Selects the bag's n-th filled slot.</summary>
+    protected static string Pick(int slot) => $"tap BagItem(Clone)#{slot} Btn_ItemClick";
+
+    /// <summary>The name of the item in the bag's n-th slot, or null.</summary>
+    protected static string Item(int slot) => Get<BagItem>($"BagItem(Clone)#{slot}").m_Info?.m_ItemName;
+
+    protected static bool InBag(string item) => Get<Window_Bag>("Window_Bag(Clone)").HasItem(item, out _);
 }

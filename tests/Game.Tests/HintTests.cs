@@ -19,7 +19,7 @@ public class HintTests : GameTest, IDisposable
     internal static void Enter()
     {
         Do("tap Window_Start(Clone) Btn_MissionClick");
-        while (Active("Window_Chat(Clone)")) Do("tap Window_Chat(Clone) Btn_ContentClick");
+        Talk();
     }
 
     static string Free(int n) => $"tap FreeTipBtn(Clone)#{n} OnPointerClick tap";

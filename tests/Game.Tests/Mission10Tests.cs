@@ -7,17 +7,14 @@ using Xunit;
 
 public class Mission10Tests : GameTest
 {
-    const string M = "Mission10(Clone)", Door = "tap Mission10(Clone) Btn_DoorClick", Talk = "tap Window_Chat(Clone) Btn_ContentClick";
+    const string M = "Mission10(Clone)", Door = "tap Mission10(Clone) Btn_DoorClick", Next = "tap Window_Chat(Clone) Btn_ContentClick";
     const string Wheel = "tap ME10_Password(Clone) Btn_PasswordClick ";
 
     public Mission10Tests()
     {
-        PlayerPrefs.SetInt("Mission10", 1);
-        Host.Start();
-        Do("tap Window_Start(Clone) Btn_MissionClick", Talk);
+        StartMission(10);
+        Do(Next);
     }
-
-    static string Pick(int slot) => "tap BagItem(Clone)#" + slot + " Btn_ItemClick";
 
     static bool Has(string item) => Get<Window_Bag>("Window_Bag(Clone)").HasItem(item, out _);
 
@@ -48,11 +45,11 @@ public class Mission10Tests : GameTest
         Do("tap ME10_LittleBox(Clone) Btn_GetKey");
         Assert.True(Has("Ticket") && Has("Tip") && Has("Key"));
         Assert.False(Has("LittleBox") || Active("ME10_LittleBox(Clone)"));
-        Do(Pick(5), Door, Door, Talk);
+        Do(Pick(5), Door, Door, Next);
         Assert.Equal("Walk out", TextOf("SelectionText1"));
-        Do("tap Window_Chat(Clone) Btn_Selection " + choice, Talk, "wait 2");
+        Do("tap Window_Chat(Clone) Btn_Selection " + choice, Next, "wait 2");
         Assert.Equal(lastLine, TextOf("ContentText"));
-        Do(Talk);
+        Do(Next);
         Assert.True(Active("ME10_End(Clone)") && Active("FinallyPanel"));
         TextWriter stdout = Console.Out;
         var log = new StringWriter();

@@ -7,11 +7,6 @@ public class Mission1Tests : GameTest
     const string M = "Mission1(Clone)";
 
     /// <summary>Taps the open dialogue on until it closes.</summary>
-    internal static void Talk()
-    {
-        for (int i = 0; i < 10 && Active("Window_Chat(Clone)"); i++) Do("tap Window_Chat(Clone) Btn_ContentClick");
-    }
-
     static void GetPaperAndCard()
     {
         Do("tap Window_Start(Clone) Btn_MissionClick");

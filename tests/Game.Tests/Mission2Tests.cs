@@ -16,7 +16,7 @@ public class Mission2Tests : GameTest
     internal static void TakeCardPenPaper()
     {
         Do("tap Window_Start(Clone) Btn_MissionClick");
-        Mission1Tests.Talk();
+        Talk();
         Do("tap Panel2_Car SetActive true", "tap Panel2_Car Btn_GetCard", "tap Panel2_Car Btn_OpenBox", "tap Panel2_Car Btn_OpenBox",
             "tap Panel2_Flower SetActive true", "tap Panel2_Flower Btn_GetPaper");
     }

@@ -8,12 +8,9 @@ public class Mission3Tests : GameTest
 
     public Mission3Tests()
     {
-        PlayerPrefs.SetInt("Mission3", 1);
-        Host.Start();
-        Do("tap Window_Start(Clone) Btn_MissionClick", "tap " + Chat, "tap " + Chat);
+        StartMission(3);
+        Do("tap " + Chat, "tap " + Chat);
     }
-
-    static string Pick(int slot) => $"tap BagItem(Clone)#{slot} Btn_ItemClick";
 
     static bool Has(string item) => Get<Window_Bag>("Window_Bag(Clone)").HasItem(item, out _);
 

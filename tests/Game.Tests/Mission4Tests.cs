@@ -8,13 +8,10 @@ public class Mission4Tests : GameTest
 
     public Mission4Tests()
     {
-        PlayerPrefs.SetInt("Mission4", 1);
-        Host.Start();
-        Do("tap Window_Start(Clone) Btn_MissionClick", "tap Window_Chat(Clone) Btn_ContentClick", "tap Window_Chat(Clone) Btn_ContentClick",
-            $"tap {M} Btn_GetToy", Pick(1), $"tap {M} Btn_SetToy");
+        StartMission(4);
+        Talk();
+        Do($"tap {M} Btn_GetToy", Pick(1), $"tap {M} Btn_SetToy");
     }
-
-    static string Pick(int slot) => $"tap BagItem(Clone)#{slot} Btn_ItemClick";
 
     static bool Has(string item) => Get<Window_Bag>("Window_Bag(Clone)").HasItem(item, out _);
 

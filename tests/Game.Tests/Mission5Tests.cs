@@ -10,14 +10,9 @@ public class Mission5Tests : GameTest
 
     public Mission5Tests()
     {
-        PlayerPrefs.SetInt("Mission5", 1);
-        Host.Start();
-        Do("tap Window_Start(Clone) Btn_MissionClick", "tap " + Chat, "tap " + Chat);
+        StartMission(5);
+        Do("tap " + Chat, "tap " + Chat);
     }
-
-    static string Pick(int slot) => $"tap BagItem(Clone)#{slot} Btn_ItemClick";
-
-    static string Item(int slot) => Get<BagItem>($"BagItem(Clone)#{slot}").m_Info?.m_ItemName;
 
     // Dips the tube in a slot into beaker 0 red, 1 blue or 2 green, and closes the beaker.
     static void Fill(int slot, int beaker) =>

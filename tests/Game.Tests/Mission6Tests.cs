@@ -8,14 +8,9 @@ public class Mission6Tests : GameTest
 
     public Mission6Tests()
     {
-        PlayerPrefs.SetInt("Mission6", 1);
-        Host.Start();
-        Do("tap Window_Start(Clone) Btn_MissionClick", "tap " + Chat, "tap " + Chat);
+        StartMission(6);
+        Do("tap " + Chat, "tap " + Chat);
     }
-
-    static string Pick(int slot) => $"tap BagItem(Clone)#{slot} Btn_ItemClick";
-
-    static string Item(int slot) => Get<BagItem>($"BagItem(Clone)#{slot}").m_Info?.m_ItemName;
 
     static bool Has(string item) => Get<Window_Bag>("Window_Bag(Clone)").HasItem(item, out _);
 

@@ -8,12 +8,8 @@ public class Mission7Tests : GameTest
 
     public Mission7Tests()
     {
-        PlayerPrefs.SetInt("Mission7", 1);
-        Host.Start();
-        Do("tap Window_Start(Clone) Btn_MissionClick");
+        StartMission(7);
     }
-
-    static bool InBag(string item) => Get<Window_Bag>("Window_Bag(Clone)").HasItem(item, out _);
 
     static void TapParts(params int[] counts)
     {

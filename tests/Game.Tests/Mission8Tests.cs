@@ -11,13 +11,9 @@ public class Mission8Tests : GameTest
 
     public Mission8Tests()
     {
-        PlayerPrefs.SetInt("Mission8", 1);
-        Host.Start();
-        Do("tap Window_Start(Clone) Btn_MissionClick");
-        for (int i = 0; i < 4; i++) Do("tap Window_Chat(Clone) Btn_ContentClick");
+        StartMission(8);
+        Talk();
     }
-
-    static bool InBag(string item) => Get<Window_Bag>("Window_Bag(Clone)").HasItem(item, out _);
 
     static Image Cell(int i) => Get<Image>(Box + "/BoxItem" + i);
 

@@ -9,12 +9,9 @@ public class Mission9Tests : GameTest
 
     public Mission9Tests()
     {
-        PlayerPrefs.SetInt("Mission9", 1);
-        Host.Start();
-        Do("tap Window_Start(Clone) Btn_MissionClick", "tap Window_Chat(Clone) Btn_ContentClick", "tap Window_Chat(Clone) Btn_ContentClick");
+        StartMission(9);
+        Talk();
     }
-
-    static string Pick(int slot) => "tap BagItem(Clone)#" + slot + " Btn_ItemClick";
 
     // Taps wheel i of a view counts[i] times.
     internal static void Turn(string tap, params int[] counts)
