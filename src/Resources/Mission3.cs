@@ -15,14 +15,14 @@ public static partial class Prefabs
         m.m_BtnBackGo = Go(m, "BtnBackGo", false);
         Bind(m);
         m.m_BoardImage.color = Color.clear;
-        Unseen(m.m_CurtainOpenImage, m.m_DoorImage);
+        Faded(m.m_CurtainOpenImage, m.m_DoorImage);
         m.m_ChatDatas = new[] { Chat(new[] { "M3_1" }, (0, "M3_2"), (0, "M3_3")), Chat(new[] { "M3_1" }, (0, "M3_4"), (0, "M3_5")) };
         m.m_AdNeedTime = new[] { 60, 120, 180 };
         m.m_TipSprites = Sprs("M3Tip", 3);
 
         var board = Add<Panel3_Board>(m, "Panel3_Board", false);
         board.m_HeartImages = Array(4, i => Img(board, "HeartImage" + i));
-        Unseen(board.m_HeartImages);
+        Faded(board.m_HeartImages);
         Bind(board).m_Mission = m;
 
         var box = Add<Panel3_Box>(m, "Panel3_Box", false);
@@ -43,14 +43,14 @@ public static partial class Prefabs
         heart.m_HeartSprites = Sprs("Heart", 6);
         heart.m_GloveTrans = Img(heart, "Glove").transform;
         Bind(heart).m_Mission = m;
-        Unseen(heart.m_HeartImages);
-        Unseen(heart.m_PinTexts);
-        Unseen(heart.m_ElineImage);
+        Faded(heart.m_HeartImages);
+        Faded(heart.m_PinTexts);
+        Faded(heart.m_ElineImage);
 
         var water = Bind(Add<Panel3_Water>(m, "Panel3_Water", false));
         water.m_Mission = m;
         water.m_WaterCleanImage.raycastTarget = false;
-        Unseen(water.m_WaterHandImage, water.m_WaterCleanImage, water.m_WaterDirtyImage, water.m_GloveImage);
+        Faded(water.m_WaterHandImage, water.m_WaterCleanImage, water.m_WaterDirtyImage, water.m_GloveImage);
         return m.gameObject;
     }
 
@@ -61,11 +61,5 @@ public static partial class Prefabs
         v.m_NumTrans = Array<Transform>(5, i => Add<RectTransform>(v, "Num" + i));
         foreach (Transform t in v.m_NumTrans) t.localPosition = new Vector3(0, -720, 0);
         return v.gameObject;
-    }
-
-    // Pictures and texts that a script fades in start transparent.
-    static void Unseen(params Graphic[] graphics)
-    {
-        foreach (Graphic g in graphics) g.color = new Color(1, 1, 1, 0);
     }
 }

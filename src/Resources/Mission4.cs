@@ -15,7 +15,7 @@ public static partial class Prefabs
         pc.m_MEComputerGo = ME4_Computer();
         Bind(pc).m_Mission = m;
         pc.m_ComputerImage.raycastTarget = false;
-        Unseen(pc.m_ComputerImage, pc.m_StartButtonImage);
+        Faded(pc.m_ComputerImage, pc.m_StartButtonImage);
         pc.m_KeyImage.color = Color.clear;
         m.m_ComputerPanel = pc;
 
@@ -26,11 +26,11 @@ public static partial class Prefabs
 
         var table = Bind(Add<Panel4_Table>(m, "Panel4_Table", false));
         table.m_Mission = m;
-        Unseen(table.m_TableImage, table.m_KnifeImage);
+        Faded(table.m_TableImage, table.m_KnifeImage);
 
         Bind(m);
         m.m_ComputerImage.color = Color.clear;
-        Unseen(m.m_DoorImage, m.m_XrayToyImage);
+        Faded(m.m_DoorImage, m.m_XrayToyImage);
         m.m_ChatDatas = new[] { Chat(new[] { "M4_1" }, (0, "M4_2"), (0, "M4_3")) };
         m.m_AdNeedTime = new[] { 60, 120, 180 };
         m.m_TipSprites = Sprs("M4Tip", 3);
@@ -53,14 +53,14 @@ public static partial class Prefabs
         var v = Root<ME4_Door>();
         v.m_ItemTriggers = Array(10, i => Img(v, "ItemTrigger" + i));
         v.m_PassowrdTexts = Array(4, i => Txt(v, "PassowrdText" + i));
-        Unseen(Bind(v).m_KeyImage);
+        Faded(Bind(v).m_KeyImage);
         return v.gameObject;
     }
 
     public static GameObject ME4_XRay()
     {
         var v = Bind(Root<ME4_XRay>());
-        Unseen(v.m_ToyBrokenImage, v.m_KeyImage);
+        Faded(v.m_ToyBrokenImage, v.m_KeyImage);
         return v.gameObject;
     }
 }

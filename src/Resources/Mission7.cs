@@ -51,10 +51,4 @@ public static partial class Prefabs
         v.m_KeyImage.raycastTarget = false;
         return v.gameObject;
     }
-
-    // Pictures that a script fades in start transparent.
-    static void Faded(params Graphic[] graphics)
-    {
-        foreach (Graphic g in graphics) g.color = new Color(1, 1, 1, 0);
-    }
 }

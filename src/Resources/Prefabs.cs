@@ -40,6 +40,12 @@ public static partial class Prefabs
         return t;
     }
 
+    /// <summary>Pictures and texts that a script fades in start transparent.</summary>
+    public static void Faded(params Graphic[] graphics)
+    {
+        foreach (Graphic g in graphics) g.color = new Color(1, 1, 1, 0);
+    }
+
     public static Sprite Spr(string name) => new Sprite(name);
 
     public static Sprite[] Sprs(string name, int count) => Array(count, i => Spr(name + i));
