@@ -37,6 +37,14 @@ public abstract class GameTest
         Do("tap Window_Start(Clone) Btn_MissionClick");
     }
 
+    /// <summary>Mission n has taken the previous one's place and is saved as unlocked.</summary>
+    protected static void AssertLedTo(int n)
+    {
+        Assert.True(Active($"Mission{n}(Clone)"));
+        Assert.False(Active($"Mission{n - 1}(Clone)"));
+        Assert.Equal(1, PlayerPrefs.GetInt("Mission" + n));
+    }
+
     /// <summary>Reads the open dialogue to its end.</summary>
     protected static void Talk()
     {

@@ -33,9 +33,7 @@ public class Mission1Tests : GameTest
         Assert.Equal("Stranger", TextOf("ChacaterName0"));
         Talk();
         Do($"tap {M} Btn_DoorClick");
-        Assert.False(Active(M));
-        Assert.True(Active("Mission2(Clone)"));
-        Assert.Equal(1, PlayerPrefs.GetInt("Mission2"));
+        AssertLedTo(2);
         Host.Start(); // saved: the menu now starts on Mission 2, whose picture is "Mission1"
         Assert.Equal("Mission1", Get<Image>("MissionImage").sprite.name);
     }

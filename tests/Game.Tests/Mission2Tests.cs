@@ -47,8 +47,7 @@ public class Mission2Tests : GameTest
         Assert.Equal(1, Get<Image>(M + "/DoorImage").color.a);
         Do($"tap {M} Btn_DoorClick");
         Assert.False(Active(M));
-        Assert.Equal(1, PlayerPrefs.GetInt("Mission3"));
-        Assert.True(Active("Mission3(Clone)"));
+        AssertLedTo(3);
     }
 
     [Fact]

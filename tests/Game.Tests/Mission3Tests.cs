@@ -63,9 +63,7 @@ public class Mission3Tests : GameTest
         Assert.False(Active("Window_Chat(Clone)"));
         Assert.Equal(1f, Get<Image>("DoorImage").color.a);
         Do($"tap {M} Btn_OpenDoor");
-        Assert.True(Active("Mission4(Clone)"));
-        Assert.False(Active(M));
-        Assert.Equal(1, PlayerPrefs.GetInt("Mission4"));
+        AssertLedTo(4);
     }
 
     [Fact]

@@ -49,8 +49,7 @@ public class Mission4Tests : GameTest
         Code("5456");
         Assert.False(Active(Door));
         Do($"tap {M} Btn_OpenDoor");
-        Assert.False(Active(M));
-        Assert.Equal(1, PlayerPrefs.GetInt("Mission5"));
+        AssertLedTo(5);
     }
 
     [Fact]

@@ -61,9 +61,7 @@ public class Mission5Tests : GameTest
         Assert.False(Active("ME5_Door(Clone)"));
         Assert.Equal(1f, Get<Image>("DoorImage").color.a);
         Do($"tap {M} Btn_OpenDoor");
-        Assert.True(Active("Mission6(Clone)"));
-        Assert.False(Active(M));
-        Assert.Equal(1, PlayerPrefs.GetInt("Mission6"));
+        AssertLedTo(6);
     }
 
     [Fact]

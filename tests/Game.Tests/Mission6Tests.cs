@@ -58,9 +58,7 @@ public class Mission6Tests : GameTest
         Assert.Equal(1f, Get<Image>("DoorImage").color.a);
         Assert.Equal(0f, Get<Image>("ManImage").color.a);
         Do($"tap {M} Btn_DoorClick");
-        Assert.True(Active("Mission7(Clone)"));
-        Assert.False(Active(M));
-        Assert.Equal(1, PlayerPrefs.GetInt("Mission7"));
+        AssertLedTo(7);
     }
 
     [Fact]

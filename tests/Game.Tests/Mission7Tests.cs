@@ -48,9 +48,7 @@ public class Mission7Tests : GameTest
         EnterCode("1717");
         Do("tap BagItem(Clone)#2 Btn_ItemClick", $"tap {Door} Btn_InsertKey", "tap Mission7(Clone) Btn_DoorClick");
 
-        Assert.Equal(1, PlayerPrefs.GetInt("Mission8"));
-        Assert.True(Active("Mission8(Clone)"));
-        Assert.False(Active("Mission7(Clone)"));
+        AssertLedTo(8);
     }
 
     [Fact]

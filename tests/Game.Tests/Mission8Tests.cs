@@ -38,8 +38,7 @@ public class Mission8Tests : GameTest
             $"tap {Pc} SetActive false", "tap Panel8_Door SetActive true", "tap BagItem(Clone)#4 Btn_ItemClick",
             "tap Panel8_Door Btn_OpenDoor", "tap Panel8_Door Btn_OpenDoor");
 
-        Assert.Equal(1, PlayerPrefs.GetInt("Mission9"));
-        Assert.False(Active("Mission8(Clone)"));
+        AssertLedTo(9);
     }
 
     [Fact]

@@ -63,9 +63,7 @@ public class Mission9Tests : GameTest
         Do(Pick(2), Door);
         Assert.Equal(1, Get<Image>(M + "/DoorImage").color.a);
         Do(Door);
-        Assert.False(Active(M));
-        Assert.True(Active("Mission10(Clone)"));
-        Assert.Equal(1, PlayerPrefs.GetInt("Mission10"));
+        AssertLedTo(10);
     }
 
     [Fact]
