@@ -38,7 +38,6 @@ namespace UnityEngine
             Roots.Clear();
             s_ToDestroy.Clear();
             s_Invokes.Clear();
-            Time.time = 0;
             DG.Tweening.DOTween.KillAll();
         }
 
@@ -51,7 +50,6 @@ namespace UnityEngine
         public static void Step(float dt)
         {
             Time.deltaTime = dt;
-            Time.time += dt;
             Time.frameCount++;
 
             var behaviours = Roots.ToList().SelectMany(r => r.GetComponentsInChildren<MonoBehaviour>()).ToList();
@@ -169,7 +167,6 @@ namespace UnityEngine
     public static class Time
     {
         public static float deltaTime { get; internal set; }
-        public static float time { get; internal set; }
         public static int frameCount { get; internal set; }
     }
 }

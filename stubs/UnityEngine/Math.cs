@@ -23,7 +23,6 @@ namespace UnityEngine
 
         public override bool Equals(object o) => o is Vector2 v && this == v;
         public override int GetHashCode() => HashCode.Combine(x, y);
-        public override string ToString() => $"({x:F1}, {y:F1})";
     }
 
     public struct Vector3
@@ -44,7 +43,6 @@ namespace UnityEngine
 
         public override bool Equals(object o) => o is Vector3 v && this == v;
         public override int GetHashCode() => HashCode.Combine(x, y, z);
-        public override string ToString() => $"({x:F1}, {y:F1}, {z:F1})";
     }
 
     /// <summary>Keeps the Euler angles it was made from; UI rotations here are about z only.</summary>
@@ -77,7 +75,6 @@ namespace UnityEngine
 
         public override bool Equals(object o) => o is Color c && this == c;
         public override int GetHashCode() => HashCode.Combine(r, g, b, a);
-        public override string ToString() => $"RGBA({r:F3}, {g:F3}, {b:F3}, {a:F3})";
     }
 
     public struct Rect
@@ -99,6 +96,5 @@ namespace UnityEngine
 
         /// <summary>Integer range excludes max, as in Unity.</summary>
         public static int Range(int min, int max) => max <= min ? min : s_Random.Next(min, max);
-        public static float Range(float min, float max) => min + (float)s_Random.NextDouble() * (max - min);
     }
 }

@@ -23,12 +23,11 @@ namespace UnityEngine
 
         public bool isPlaying { get; private set; }
 
-        /// <summary>The last clip played over the others, for a look at what was heard.</summary>
-        public AudioClip lastOneShot { get; private set; }
-
         public void Play() => isPlaying = clip != null;
         public void Pause() => isPlaying = false;
-        public void PlayOneShot(AudioClip clip) => lastOneShot = clip;
+
+        /// <summary>A clip played over the others ends at once: nothing here makes a sound.</summary>
+        public void PlayOneShot(AudioClip clip) { }
     }
 
     public class WWW

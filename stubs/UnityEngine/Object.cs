@@ -251,8 +251,6 @@ namespace UnityEngine
         }
 
         public void Invoke(string methodName, float time) => Engine.AddInvoke(this, methodName, time);
-
-        public static void print(object message) => Debug.Log(message);
     }
 
     [AttributeUsage(AttributeTargets.Field)]
