@@ -112,6 +112,7 @@ public static class Host
     {
         Graphic graphic = go.GetComponent<Graphic>();
         if (graphic != null && !graphic.raycastTarget) throw new InvalidOperationException(go.name + " takes no clicks now");
+        if (!go.activeInHierarchy && method != "SetActive") throw new InvalidOperationException(go.name + " is closed");
 
         foreach (object target in new object[] { go }.Concat(go.GetComponentsInChildren<Component>(true).Where(c => c.gameObject == go)))
         {

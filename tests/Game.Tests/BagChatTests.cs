@@ -47,7 +47,7 @@ public class BagChatTests : GameTest
         chat.OpenWindow(Prefabs.Chat(new[] { "M1_4" }, (0, "M1_6")), () => calls++);
         Do("wait 3");
         Assert.False(Active("AdMaskGo"));
-        Do(Next, Next);
+        Talk();
         Assert.Equal(1, calls);
         Assert.True(Active("AdMaskGo"));
     }

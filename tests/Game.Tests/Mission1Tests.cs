@@ -6,7 +6,7 @@ public class Mission1Tests : GameTest
 {
     const string M = "Mission1(Clone)";
 
-    /// <summary>Taps the open dialogue on until it closes.</summary>
+    /// <summary>Starts Mission 1 and takes the paper and the card.</summary>
     static void GetPaperAndCard()
     {
         Do("tap Window_Start(Clone) Btn_MissionClick");
