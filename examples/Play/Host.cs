@@ -92,8 +92,7 @@ public static class Host
     static GameObject Find(string name, int nth)
     {
         var all = new List<(Transform t, string path)>();
-        foreach (GameObject root in new[] { "UIRoot", "GameManager" }.Select(GameObject.Find).Where(g => g != null))
-            Collect(root.transform, root.name, all);
+        foreach (GameObject root in Roots) Collect(root.transform, root.name, all);
         var found = all.Where(e => e.t.name == name || e.path.EndsWith("/" + name)).Select(e => e.t.gameObject).ToList();
         if (nth > 0) return found.Where(g => g.activeInHierarchy).ElementAtOrDefault(nth - 1) ?? throw new ArgumentException("no active object " + name + "#" + nth);
         return found.FirstOrDefault(g => g.activeInHierarchy)
@@ -101,13 +100,18 @@ public static class Host
             ?? throw new ArgumentException("no active object " + name);
     }
 
+    static IEnumerable<GameObject> Roots => new[] { "UIRoot", "GameManager" }.Select(GameObject.Find).Where(g => g != null);
+
     static void Collect(Transform t, string path, List<(Transform, string)> all)
     {
         all.Add((t, path));
         foreach (Transform child in t) Collect(child, path + "/" + child.name, all);
     }
 
-    /// <summary>Calls a public method of the object or one of its components, as a wired button does; a picture that takes no clicks can't be tapped.</summary>
+    /// <summary>
+    /// Calls a public method of the object or one of its components, as a wired button does (a
+    /// click handler gets the click); a closed object or a picture that takes no clicks can't be tapped.
+    /// </summary>
     static void Tap(GameObject go, string method, string arg)
     {
         Graphic graphic = go.GetComponent<Graphic>();
@@ -116,9 +120,10 @@ public static class Host
 
         foreach (object target in new object[] { go }.Concat(go.GetComponentsInChildren<Component>(true).Where(c => c.gameObject == go)))
         {
-            foreach (MethodInfo m in target.GetType().GetMethods().Where(m => m.Name == method && m.GetParameters().Length == (arg == null ? 0 : 1)))
+            foreach (MethodInfo m in target.GetType().GetMethods().Where(m => m.Name == method && m.GetParameters().Length <= 1))
             {
                 Type type = m.GetParameters().FirstOrDefault()?.ParameterType;
+                if ((type == null) != (arg == null) && type != typeof(PointerEventData)) continue;
                 object value = type == null ? null
                     : type == typeof(PointerEventData) ? new PointerEventData()
                     : type == typeof(int) ? int.Parse(arg)
@@ -136,8 +141,7 @@ public static class Host
     public static string Look()
     {
         var sb = new System.Text.StringBuilder();
-        foreach (GameObject root in new[] { "UIRoot", "GameManager" }.Select(GameObject.Find).Where(g => g != null))
-            Look(root.transform, root.name, sb);
+        foreach (GameObject root in Roots) Look(root.transform, root.name, sb);
         return sb.ToString();
     }
 

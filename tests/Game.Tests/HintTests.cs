@@ -22,7 +22,7 @@ public class HintTests : GameTest, IDisposable
         Talk();
     }
 
-    static string Free(int n) => $"tap FreeTipBtn(Clone)#{n} OnPointerClick tap";
+    static string Free(int n) => $"tap FreeTipBtn(Clone)#{n} OnPointerClick";
 
     static string Shown => string.Join(",", Host.Find("TipContentTrans").transform.Cast<Transform>().Select(t => t.GetComponent<Image>().sprite.name));
 
