@@ -42,11 +42,8 @@ public class Mission7 : MissionBase
 
         // Both triggers are turned off so the light sequence and chat cannot start twice.
         m_MaskTrigger.raycastTarget = m_LightTrigger.raycastTarget = false;
-        m_Chat.OpenWindow(m_ChatDatas[0], () =>
-         {
-             // The timer starts only after the intro chat closes.
-             m_AdManager.StartTimer();
-         }, true);
+        // The chat's Close starts the ad timer once the intro chat closes.
+        m_Chat.OpenWindow(m_ChatDatas[0], null, true);
     }
 
     public void Btn_GetKnife()

@@ -85,6 +85,16 @@ public class AdTests : GameTest, IDisposable
     }
 
     [Fact]
+    public void TheLightDialogueOfMissionSevenIsFollowedByOneInterstitial()
+    {
+        StartMission(7);
+        int ads = Ads;
+        Do("tap Mission7(Clone) Btn_LightOn");
+        Talk();
+        Assert.Equal(ads + 1, Ads);
+    }
+
+    [Fact]
     public void TheAdConfigServerSwitchesInterstitialsOffAndAFailedRequestKeepsThemOn()
     {
         TcpListener server = AdConfigServer.Start("{\"showInters\":false,\"chinaView\":\"\",\"moregame\":\"\"}");
