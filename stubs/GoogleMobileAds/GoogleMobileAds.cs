@@ -44,17 +44,14 @@ namespace GoogleMobileAds.Api
 
     public class InterstitialAd
     {
-        /// <summary>Test switch: while true, no interstitial is loaded and loads do not fill.</summary>
-        public static bool NoFill;
-
         private bool loaded;
 
         public event EventHandler<EventArgs> OnAdClosed;
 
         public InterstitialAd(string adUnitId) { }
 
-        public void LoadAd(AdRequest request) => loaded = !NoFill;
-        public bool IsLoaded() => loaded && !NoFill;
+        public void LoadAd(AdRequest request) => loaded = true;
+        public bool IsLoaded() => loaded;
         public void Destroy() => loaded = false;
 
         public void Show()
@@ -68,10 +65,8 @@ namespace GoogleMobileAds.Api
 
     public class RewardBasedVideoAd
     {
-        /// <summary>Test switch: while true, no video is loaded and loads raise OnAdFailedToLoad.</summary>
-        public static bool NoFill;
-
-        public static RewardBasedVideoAd Instance { get; } = new RewardBasedVideoAd();
+        /// <summary>One for the game; a new start of the game gets a new one.</summary>
+        public static RewardBasedVideoAd Instance { get; internal set; } = new RewardBasedVideoAd();
 
         private bool loaded;
 
@@ -80,16 +75,15 @@ namespace GoogleMobileAds.Api
         public event EventHandler<Reward> OnAdRewarded;
         public event EventHandler<EventArgs> OnAdClosed;
 
-        private RewardBasedVideoAd() { }
+        internal RewardBasedVideoAd() { }
 
         public void LoadAd(AdRequest request, string adUnitId)
         {
-            loaded = !NoFill;
-            if (loaded) OnAdLoaded?.Invoke(this, EventArgs.Empty);
-            else OnAdFailedToLoad?.Invoke(this, new AdFailedToLoadEventArgs());
+            loaded = true;
+            OnAdLoaded?.Invoke(this, EventArgs.Empty);
         }
 
-        public bool IsLoaded() => loaded && !NoFill;
+        public bool IsLoaded() => loaded;
 
         public void Show()
         {

@@ -33,9 +33,7 @@ namespace UnityEngine.UI
 
     public struct SpriteState
     {
-        public Sprite highlightedSprite;
         public Sprite pressedSprite;
-        public Sprite disabledSprite;
     }
 
     /// <summary>A click (OnPointerClick) runs the listeners while the button is interactable.</summary>

@@ -1,7 +1,8 @@
 // Stand-in for Unity's copying of a hierarchy on Instantiate: objects and components are copied
 // with their serialized fields (public or [SerializeField], and the engine stand-in's own state);
 // arrays, lists and [Serializable] classes are copied, and references into the copied tree point
-// to the copies.
+// to the copies. As Unity's serializer does, it leaves no array, list, string or [Serializable]
+// class null: an empty one takes its place.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -51,7 +52,7 @@ namespace UnityEngine
                 {
                     if (f.IsNotSerialized || f.IsInitOnly || !Serialized(f.FieldType)) continue;
                     if (!f.IsPublic && !engineType && f.GetCustomAttribute<SerializeField>() == null) continue;
-                    f.SetValue(to, Copy(f.GetValue(from), map));
+                    f.SetValue(to, Copy(f.GetValue(from), f.FieldType, map));
                 }
             }
         }
@@ -62,23 +63,30 @@ namespace UnityEngine
              type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>) ? Serialized(type.GetGenericArguments()[0]) :
              type.IsSerializable && !typeof(Delegate).IsAssignableFrom(type));
 
-        static object Copy(object value, Dictionary<Object, Object> map)
+        static object Copy(object value, Type declared, Dictionary<Object, Object> map)
         {
             switch (value)
             {
-                case null:
+                case null when typeof(Object).IsAssignableFrom(declared):
                     return null;
+                case null when declared == typeof(string):
+                    return "";
+                case null when declared.IsArray:
+                    return Array.CreateInstance(declared.GetElementType(), 0);
+                case null:
+                    value = Activator.CreateInstance(declared, true);
+                    break;
                 case Object o:
                     return map.TryGetValue(o, out Object copy) ? copy : o;
                 case string _:
                     return value;
                 case Array array:
                     var newArray = (Array)array.Clone();
-                    for (int i = 0; i < array.Length; i++) newArray.SetValue(Copy(array.GetValue(i), map), i);
+                    for (int i = 0; i < array.Length; i++) newArray.SetValue(Copy(array.GetValue(i), array.GetType().GetElementType(), map), i);
                     return newArray;
                 case IList list when value.GetType().IsGenericType:
                     var newList = (IList)Activator.CreateInstance(value.GetType());
-                    foreach (var item in list) newList.Add(Copy(item, map));
+                    foreach (var item in list) newList.Add(Copy(item, value.GetType().GetGenericArguments()[0], map));
                     return newList;
             }
             Type type = value.GetType();

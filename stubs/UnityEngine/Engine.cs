@@ -32,13 +32,15 @@ namespace UnityEngine
 
         internal static void AddInvoke(MonoBehaviour target, string method, float time) => s_Invokes.Add((target, method, time));
 
-        /// <summary>Empties the scene, the pending work and the tweens, for a fresh start.</summary>
+        /// <summary>Empties the scene, the pending work, the tweens and the ad SDKs' handlers, for a fresh start.</summary>
         public static void Reset()
         {
             Roots.Clear();
             s_ToDestroy.Clear();
             s_Invokes.Clear();
             DG.Tweening.DOTween.KillAll();
+            GoogleMobileAds.Api.RewardBasedVideoAd.Instance = new GoogleMobileAds.Api.RewardBasedVideoAd();
+            Vungle.Reset();
         }
 
         /// <summary>Runs frames of FrameTime for the given seconds.</summary>
@@ -64,7 +66,7 @@ namespace UnityEngine
 
             foreach (var b in behaviours.Where(b => !b.m_Destroyed))
                 foreach (var co in b.m_Coroutines.ToList())
-                    if (co.Ready(dt)) co.MoveNext();
+                    if (b.m_Coroutines.Contains(co) && co.Ready(dt)) co.MoveNext();
 
             for (int i = 0; i < s_Invokes.Count; i++)
             {

@@ -18,8 +18,7 @@ namespace UnityEngine
 
         public static bool operator ==(Object a, Object b)
         {
-            bool aNull = !a, bNull = !b;
-            if (aNull || bNull) return aNull && bNull;
+            if (ReferenceEquals(a, null) || ReferenceEquals(b, null)) return !a && !b;
             return ReferenceEquals(a, b);
         }
 
@@ -54,8 +53,6 @@ namespace UnityEngine
         internal bool m_IsAsset = Resources.s_Building > 0;
         private bool m_Active = true;
 
-        public GameObject() : this("New Game Object") { }
-
         public GameObject(string name)
         {
             this.name = name;
@@ -83,20 +80,18 @@ namespace UnityEngine
             var before = ActiveBehaviours();
             m_Active = value;
             SendActivation(before);
+            if (!value)
+                foreach (var mb in GetComponentsInChildren<MonoBehaviour>(true)) mb.StopAllCoroutines();
         }
 
         internal List<Behaviour> ActiveBehaviours() =>
             activeInHierarchy ? GetComponentsInChildren<Behaviour>().Where(b => b.enabled).ToList() : new List<Behaviour>();
 
-        /// <summary>Calls OnDisable on the behaviours of <paramref name="before"/> no longer active (stopping their coroutines) and OnEnable on the newly active ones.</summary>
+        /// <summary>Calls OnDisable on the behaviours of <paramref name="before"/> no longer active and OnEnable on the newly active ones.</summary>
         internal void SendActivation(List<Behaviour> before)
         {
             var after = ActiveBehaviours();
-            foreach (var b in before.Except(after))
-            {
-                b.SendEnabled(false);
-                if (b is MonoBehaviour mb) mb.StopAllCoroutines();
-            }
+            foreach (var b in before.Except(after)) b.SendEnabled(false);
             foreach (var b in after.Except(before)) b.SendEnabled(true);
         }
 

@@ -68,10 +68,10 @@ namespace UnityEngine
     {
         public Rect textureRect { get; }
 
-        public Sprite(string name, float width = 100, float height = 100)
+        public Sprite(string name)
         {
             this.name = name;
-            textureRect = new Rect(0, 0, width, height);
+            textureRect = new Rect(0, 0, 100, 100);
         }
     }
 }

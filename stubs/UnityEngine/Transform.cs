@@ -16,11 +16,7 @@ namespace UnityEngine
         public Quaternion rotation { get; set; }
         public Quaternion localRotation { get => rotation; set => rotation = value; }
 
-        public Transform parent
-        {
-            get => m_Parent;
-            set => SetParent(value);
-        }
+        public Transform parent => m_Parent;
 
         public int childCount => m_Children.Count;
 

@@ -11,6 +11,9 @@ public static class Vungle
 
     public static event Action<string, AdFinishedEventArgs> onAdFinishedEvent;
 
+    /// <summary>Forgets the handlers of an earlier start of the game.</summary>
+    internal static void Reset() => onAdFinishedEvent = null;
+
     public static void init(string appId, string[] placementIds) { }
     public static void loadAd(string placementId) { }
     public static bool isAdvertAvailable(string placementId) => Available;
