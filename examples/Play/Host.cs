@@ -110,7 +110,8 @@ public static class Host
 
     /// <summary>
     /// Calls a public method of the object or one of its components, as a wired button does (a
-    /// click handler gets the click); a closed object or a picture that takes no clicks can't be tapped.
+    /// click handler gets the click); a picture that takes no clicks can't be tapped, nor a closed
+    /// object but to open it with SetActive.
     /// </summary>
     static void Tap(GameObject go, string method, string arg)
     {

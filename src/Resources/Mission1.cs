@@ -10,7 +10,7 @@ public static partial class Prefabs
         var m = Root<Mission1>();
         var hidden = new Color(1, 1, 1, 0);
         m.m_panelDoorDown = Bind(Add<Panel1_DoorDown>(m, "Panel1_DoorDown", false));
-        m.m_panelDoorUp = Bind(Add<Panel1_DoorUp>(m, "Panel1_DoorUp", false));
+        m.m_panelDoorUp = Bind(Add<Panel1_DoorUp>(m, "Panel1_DoorUp", false), "m_TriggerImage");
         m.m_panelDoorDown.m_Mission = m.m_panelDoorUp.m_Mission = m;
         m.m_panelDoorDown.m_PaperImage.color = m.m_panelDoorDown.m_keyImage.color = hidden;
         m.m_panelDoorDown.m_PaperImage.raycastTarget = false;

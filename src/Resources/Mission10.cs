@@ -10,7 +10,7 @@ public static partial class Prefabs
         var hidden = new Color(1, 1, 1, 0);
         m.m_MEEnd = ME10_End();
         m.m_MEFirset = ME10_Firset();
-        Bind(m);
+        Bind(m, "m_DoorTrigger", "m_BoxImage", "m_BoxTrigger");
         m.m_DoorImage.color = hidden;
         m.m_FinallyPanel.SetActive(false);
         m.m_MEinfos = new[] { new MEInfo { m_Name = "LittleBox", m_MEGo = ME10_LittleBox() } };
@@ -20,7 +20,7 @@ public static partial class Prefabs
         m.m_AdNeedTime = new[] { 60, 120, 180 };
         m.m_TipSprites = Sprs("M10Tip", 3);
 
-        var machine = Bind(Add<Panel10_Matches>(m, "Panel10_Matches", false));
+        var machine = Bind(Add<Panel10_Matches>(m, "Panel10_Matches", false), "m_CoinTrigger");
         machine.m_Mission = m;
         machine.m_TicketImage.color = hidden;
         machine.m_TicketTrigger.raycastTarget = false;

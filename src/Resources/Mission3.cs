@@ -13,7 +13,7 @@ public static partial class Prefabs
         m.m_RopeTrans = Add<RectTransform>(m, "Rope");
         m.m_ManTrans = Add<RectTransform>(m, "Man");
         m.m_BtnBackGo = Go(m, "BtnBackGo", false);
-        Bind(m);
+        Bind(m, "m_DoorTrigerImage");
         m.m_BoardImage.color = Color.clear;
         Faded(m.m_CurtainOpenImage, m.m_DoorImage);
         m.m_ChatDatas = new[] { Chat(new[] { "M3_1" }, (0, "M3_2"), (0, "M3_3")), Chat(new[] { "M3_1" }, (0, "M3_4"), (0, "M3_5")) };
@@ -23,7 +23,7 @@ public static partial class Prefabs
         var board = Add<Panel3_Board>(m, "Panel3_Board", false);
         board.m_HeartImages = Array(4, i => Img(board, "HeartImage" + i));
         Faded(board.m_HeartImages);
-        Bind(board).m_Mission = m;
+        Bind(board, "m_TriggerImage").m_Mission = m;
 
         var box = Add<Panel3_Box>(m, "Panel3_Box", false);
         box.m_StrewImages = Array(2, i => Img(box, "StrewImage" + i));

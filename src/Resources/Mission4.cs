@@ -59,7 +59,7 @@ public static partial class Prefabs
 
     public static GameObject ME4_XRay()
     {
-        var v = Bind(Root<ME4_XRay>());
+        var v = Bind(Root<ME4_XRay>(), "m_ToyImage");
         Faded(v.m_ToyBrokenImage, v.m_KeyImage);
         return v.gameObject;
     }

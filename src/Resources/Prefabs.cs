@@ -3,6 +3,7 @@
 // mission. Each builds the objects and components the scripts look up or bind, with their
 // serialized values; sprites are blank placeholders. The engine stand-in loads them by path.
 using System;
+using System.Linq;
 using System.IO;
 using System.Reflection;
 using UnityEngine;
@@ -61,18 +62,18 @@ public static partial class Prefabs
     public static T Root<T>(string name = null) where T : Component => new GameObject(name ?? typeof(T).Name).AddComponent<T>();
 
     /// <summary>
-    /// Fills each of the script's serialized fields that is still empty and holds one object the
-    /// script binds (GameObject, Image, Text, RectTransform, Button, InputField, Sprite) with a new
-    /// child named after the field without "m_", or a blank sprite. Arrays and references to other
-    /// prefabs or scripts are set by hand.
+    /// Fills each of the script's serialized fields that is still empty and holds one object
+    /// (GameObject, Image, Text, RectTransform, Button, InputField, Sprite) with a new child named
+    /// after the field without "m_", or a blank sprite; the fields named as unused (no script reads
+    /// them) stay empty. Arrays and references to other prefabs or scripts are set by hand.
     /// </summary>
-    public static T Bind<T>(T script) where T : Component
+    public static T Bind<T>(T script, params string[] unused) where T : Component
     {
         for (Type t = script.GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
         {
             foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
             {
-                if (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null || f.GetValue(script) != null) continue;
+                if (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null || f.GetValue(script) != null || unused.Contains(f.Name)) continue;
                 string name = f.Name.StartsWith("m_") ? f.Name.Substring(2) : f.Name;
                 Type type = f.FieldType;
                 if (type == typeof(Sprite)) f.SetValue(script, Spr(name));

@@ -70,7 +70,7 @@ public class BagChatTests : GameTest
         Do("tap BagItem(Clone)#2 Btn_ItemClick");
         Assert.Equal("CodePaperBig", Get<Image>("BigIcon").sprite.name);
         Do("tap Panel2_Flower Btn_OpenSwingPassword", "tap BagItem(Clone)#1 Btn_ItemClick", "tap ME2_SwingPassword(Clone) Btn_FlashCard");
-        Assert.True(Bag.m_SelectedItem == null && Items().Length == 2); // the keypad keeps the card
+        Assert.True(Bag.m_SelectedItem == null && Items().Length == 2); // the bag keeps the card
         Do("tap UIRoot Btn_ShowCloseConfirm", "tap UIRoot Btn_CWYNYes", "tap Window_Start(Clone) Btn_MissionClick");
         Assert.Empty(Items());
     }

@@ -7,7 +7,7 @@ using Xunit;
 
 /// <summary>
 /// Each test starts the game as the host does, from a fresh scene and empty saved settings, and
-/// plays it with the host's typed commands.
+/// plays it mostly with the host's typed commands.
 /// </summary>
 public abstract class GameTest
 {

@@ -39,7 +39,7 @@ public class Mission1Tests : GameTest
     }
 
     [Fact]
-    public void DoorTakesOnlyPaperThenCardThenGivesTheKey()
+    public void DoorRefusesTheCardBeforeThePaperAndGivesNoKeyBeforeTheCard()
     {
         GetPaperAndCard();
         var bag = Get<Window_Bag>("Window_Bag(Clone)");

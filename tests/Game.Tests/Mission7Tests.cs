@@ -83,7 +83,7 @@ public class Mission7Tests : GameTest
     }
 
     [Fact]
-    public void TheDoorOpensOnlyWithTheKeyAndTheRightCodeInEitherOrder()
+    public void TheDoorOpensOnlyWithTheSelectedKeyAndTheRightCodeKeyFirst()
     {
         TakeTheKey();
         var mission = Get<Mission7>("Mission7(Clone)");

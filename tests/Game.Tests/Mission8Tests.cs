@@ -64,7 +64,7 @@ public class Mission8Tests : GameTest
     }
 
     [Fact]
-    public void CupboardDoorsOneAndTwoOpenOnlyWithTheKeySelectedAndTheKeyStays()
+    public void ACupboardDoorOpensOnlyWithTheKeySelectedAndTheKeyStays()
     {
         TakeTheKey();
         var cloth = Get<Panel8_CupBoard>(Cup).m_ClothImage;
