@@ -1,4 +1,5 @@
-// Stand-in for the Unity Ads SDK (UnityEngine.Advertisements): no ad is ready, so a show fails.
+// Stand-in for the Unity Ads SDK (UnityEngine.Advertisements): an ad is always ready, and a shown
+// one finishes at once.
 using System;
 
 namespace UnityEngine.Advertisements
@@ -14,11 +15,15 @@ namespace UnityEngine.Advertisements
     {
         public static void Initialize(string gameId, bool testMode) { }
 
-        public static bool IsReady() => false;
-        public static bool IsReady(string placementId) => false;
+        public static bool IsReady() => true;
+        public static bool IsReady(string placementId) => true;
 
         public static void Show(ShowOptions options) => Show(null, options);
 
-        public static void Show(string placementId, ShowOptions options) => options?.resultCallback?.Invoke(ShowResult.Failed);
+        public static void Show(string placementId, ShowOptions options)
+        {
+            Console.WriteLine("Unity Ads: ad shown (" + placementId + ")");
+            options?.resultCallback?.Invoke(ShowResult.Finished);
+        }
     }
 }

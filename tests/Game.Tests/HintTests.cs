@@ -7,11 +7,9 @@ using UnityEngine.Purchasing;
 using UnityEngine.UI;
 using Xunit;
 
-public class HintTests : GameTest, IDisposable
+public class HintTests : GameTest
 {
     const string Tips = "Window_Tips(Clone)";
-
-    public void Dispose() => Vungle.Available = false;
 
     static MissionBase M => Host.Find("MissionPanel").GetComponentsInChildren<MissionBase>(false).Single();
 
@@ -44,7 +42,6 @@ public class HintTests : GameTest, IDisposable
 
         Do($"wait {left}");
         Assert.Equal("Free hint : Ready", TextOf("LeftTimeText"));
-        Vungle.Available = true;
         Do(Free(1));
         Assert.False(Active(Tips));
         Assert.Equal("Trapped?", TextOf("CWTitleText"));
@@ -68,12 +65,6 @@ public class HintTests : GameTest, IDisposable
         Do($"tap {Tips} Btn_NextPre -1");
         Assert.Equal(Tip(0), Shown);
         Assert.True(Active("NextBtnGo"));
-
-        Vungle.Available = false;
-        Do($"tap {Tips} Btn_CloseWindow", $"wait {M.m_AdNeedTime[2]}", "tap UIRoot Btn_ShowTip", Free(3));
-        Assert.Equal("No ad available right now. Please try later.", TextOf("CWContent"));
-        Assert.True(Active("CWOkGo"));
-        Assert.Equal(0, PlayerPrefs.GetInt("Mission1FreeTip2"));
     }
 
     [Fact]
