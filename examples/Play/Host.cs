@@ -109,7 +109,8 @@ public static class Host
     }
 
     /// <summary>
-    /// Calls a public method of the object or one of its components, as a wired button does (a
+    /// Calls a public method of the object or one of its components, or else of the nearest
+    /// component above it that has one, as a button on the picture wired to that script does (a
     /// click handler gets the click); a picture that takes no clicks can't be tapped, nor a closed
     /// object but to open it with SetActive.
     /// </summary>
@@ -119,6 +120,13 @@ public static class Host
         if (graphic != null && !graphic.raycastTarget) throw new InvalidOperationException(go.name + " takes no clicks now");
         if (!go.activeInHierarchy && method != "SetActive") throw new InvalidOperationException(go.name + " is closed");
 
+        for (Transform t = go.transform; t != null; t = t.parent)
+            if (Call(t.gameObject, method, arg)) return;
+        throw new ArgumentException(go.name + " has no method " + method);
+    }
+
+    static bool Call(GameObject go, string method, string arg)
+    {
         foreach (object target in new object[] { go }.Concat(go.GetComponentsInChildren<Component>(true).Where(c => c.gameObject == go)))
         {
             foreach (MethodInfo m in target.GetType().GetMethods().Where(m => m.Name == method && m.GetParameters().Length <= 1))
@@ -132,13 +140,13 @@ public static class Host
                     : type == typeof(string) ? arg : null;
                 if (type != null && value == null) continue;
                 m.Invoke(target, type == null ? null : new[] { value });
-                return;
+                return true;
             }
         }
-        throw new ArgumentException(go.name + " has no method " + method);
+        return false;
     }
 
-    /// <summary>The active hierarchy: each object's path, with its Text's text.</summary>
+    /// <summary>The active hierarchy: each object's path, with its picture's sprite unless faded out, and its Text's text.</summary>
     public static string Look()
     {
         var sb = new System.Text.StringBuilder();
@@ -148,8 +156,10 @@ public static class Host
 
     static void Look(Transform t, string path, System.Text.StringBuilder sb)
     {
+        Image image = t.GetComponent<Image>();
+        string line = image != null && image.sprite != null && image.color.a > 0 ? path + " [" + image.sprite.name + "]" : path;
         Text text = t.GetComponent<Text>();
-        sb.AppendLine(text != null && text.text != "" ? path + ": " + text.text : path);
+        sb.AppendLine(text != null && text.text != "" ? line + ": " + text.text : line);
         foreach (Transform child in t)
             if (child.gameObject.activeSelf) Look(child, path + "/" + child.name, sb);
     }
