@@ -177,6 +177,7 @@ public class UIRoot : MonoBehaviour
         }
         m_MissionExtendsDic.Clear();
         m_MissionExtendsStacks.Clear();
+        m_MissionExpandsPanel.gameObject.SetActive(false);
     }
 
     //打开OK提示

@@ -41,8 +41,9 @@ public static partial class Prefabs
     {
         var v = Root<ME4_Computer>();
         v.m_InputField = Add<InputField>(v, "InputField");
-        v.m_InputText = Txt(v.m_InputField, "InputText");
+        v.m_InputText = v.m_InputField.textComponent = Txt(v.m_InputField, "InputText");
         v.m_InputText.color = Color.black;
+        v.m_InputField.onValueChanged.AddPersistentListener(v, "RestoneColor");
         return v.gameObject;
     }
 

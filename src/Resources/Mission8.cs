@@ -58,8 +58,9 @@ public static partial class Prefabs
     {
         var v = Root<ME8_ComputerLogin>();
         v.m_InputField = Add<InputField>(v, "InputField");
-        v.m_InputText = Txt(v.m_InputField, "InputText");
+        v.m_InputText = v.m_InputField.textComponent = Txt(v.m_InputField, "InputText");
         v.m_InputText.color = Color.black;
+        v.m_InputField.onValueChanged.AddPersistentListener(v, "RestoneColor");
         return v.gameObject;
     }
 

@@ -58,9 +58,46 @@ namespace UnityEngine.UI
         }
     }
 
+    /// <summary>
+    /// A new text shows in the text component and runs the calls wired to onValueChanged.
+    /// </summary>
     public class InputField : Behaviour
     {
-        public string text = "";
+        public Text textComponent;
+        public OnChangeEvent onValueChanged = new OnChangeEvent();
+
+        private string m_Text = "";
+
+        public string text
+        {
+            get => m_Text;
+            set
+            {
+                if (m_Text == value) return;
+                m_Text = value;
+                if (textComponent != null) textComponent.text = value;
+                onValueChanged.Invoke();
+            }
+        }
+
+        /// <summary>The calls wired in the editor: a script and its method without arguments.</summary>
+        [Serializable]
+        public class OnChangeEvent
+        {
+            private List<PersistentCall> m_Calls = new List<PersistentCall>();
+
+            public void AddPersistentListener(MonoBehaviour target, string methodName) =>
+                m_Calls.Add(new PersistentCall { m_Target = target, m_MethodName = methodName });
+
+            internal void Invoke() => m_Calls.ForEach(call => call.m_Target.SendMessage(call.m_MethodName));
+        }
+
+        [Serializable]
+        private class PersistentCall
+        {
+            public MonoBehaviour m_Target;
+            public string m_MethodName;
+        }
     }
 
     public class ScrollRect : Behaviour

@@ -67,6 +67,14 @@ public class Mission2Tests : GameTest
     }
 
     [Fact]
+    public void AViewLeftOpenIsGoneWithItsPanelWhenTheMissionStartsAgain()
+    {
+        TakeCardPenPaper();
+        Do("tap Panel2_Flower Btn_OpenSwingPassword", "tap UIRoot Btn_ShowCloseConfirm", "tap UIRoot Btn_CWYNYes", "tap Window_Start(Clone) Btn_MissionClick");
+        Assert.False(Active("MissionExpandsPanel"));
+    }
+
+    [Fact]
     public void KeypadTakesDigitsOnlyAfterTheCardAndOpensOnlyOnTheCode()
     {
         TakeCardPenPaper();

@@ -88,9 +88,10 @@ public class Mission8Tests : GameTest
         Assert.Equal(Color.red, Get<Text>("InputText").color);
         Assert.True(Active(Login));
 
-        Do($"tap {Login} RestoneColor");
+        Do($"type {Login}/InputField BiBe");
         Assert.Equal(Color.black, Get<Text>("InputText").color);
-        Do($"type {Login}/InputField BiBe", $"tap {Login} Btn_Login");
+        Assert.Equal("BiBe", TextOf("InputText"));
+        Do($"tap {Login} Btn_Login");
         Assert.False(Active(Login));
         Do($"tap {Pc} Btn_ComputerClick", $"tap {Pc} Btn_GetScrew", "tap Mission8(Clone) Btn_GetNewspaper",
             $"tap {Pc} SetActive false", "tap Panel8_Door SetActive true", "tap BagItem(Clone)#2 Btn_ItemClick", "tap Panel8_Door Btn_OpenDoor");
