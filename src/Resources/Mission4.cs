@@ -40,11 +40,21 @@ public static partial class Prefabs
     public static GameObject ME4_Computer()
     {
         var v = Root<ME4_Computer>();
-        v.m_InputField = Add<InputField>(v, "InputField");
-        v.m_InputText = v.m_InputField.textComponent = Txt(v.m_InputField, "InputText");
-        v.m_InputText.color = Color.black;
-        v.m_InputField.onValueChanged.AddPersistentListener(v, "RestoneColor");
+        (v.m_InputField, v.m_InputText) = LoginInput(v);
         return v.gameObject;
+    }
+
+    /// <summary>
+    /// The input field of a login view (ME4_Computer, ME8_ComputerLogin) with its black text,
+    /// its change wired to the view's RestoneColor.
+    /// </summary>
+    static (InputField, Text) LoginInput(MonoBehaviour view)
+    {
+        InputField field = Add<InputField>(view, "InputField");
+        Text text = field.textComponent = Txt(field, "InputText");
+        text.color = Color.black;
+        field.onValueChanged.AddPersistentListener(view, "RestoneColor");
+        return (field, text);
     }
 
     public static GameObject ME4_Bone() => Root<ME4_Bone>().gameObject;

@@ -57,10 +57,7 @@ public static partial class Prefabs
     public static GameObject ME8_ComputerLogin()
     {
         var v = Root<ME8_ComputerLogin>();
-        v.m_InputField = Add<InputField>(v, "InputField");
-        v.m_InputText = v.m_InputField.textComponent = Txt(v.m_InputField, "InputText");
-        v.m_InputText.color = Color.black;
-        v.m_InputField.onValueChanged.AddPersistentListener(v, "RestoneColor");
+        (v.m_InputField, v.m_InputText) = LoginInput(v);
         return v.gameObject;
     }
 
