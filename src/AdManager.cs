@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Collections.Concurrent;
 
 using GoogleMobileAds.Api;
 
@@ -18,7 +19,7 @@ public class AdManager : MonoBehaviour
     public static AdManager Instance { get; private set; }
 
     #region ADMob
-    private Queue<AdManager.ADMobInfo> m_AdmobInfos = new Queue<AdManager.ADMobInfo>();
+    private ConcurrentQueue<AdManager.ADMobInfo> m_AdmobInfos = new ConcurrentQueue<AdManager.ADMobInfo>();
     private int m_MobBannerRequestTime = 10;
     private Action handleFinished;
     private Action handleFailed;
@@ -44,13 +45,13 @@ public class AdManager : MonoBehaviour
     /// Ad SDK callbacks queue work here. Update runs it on the main thread, oldest first, and
     /// empties the queue each frame.
     /// </summary>
-    private Queue<Action> callbackQueue = new Queue<Action>();
+    private ConcurrentQueue<Action> callbackQueue = new ConcurrentQueue<Action>();
 
     private void Update()
     {
-        while (callbackQueue.Count > 0)
+        while (callbackQueue.TryDequeue(out Action action))
         {
-            callbackQueue.Dequeue()();
+            action();
         }
     }
     /// <summary>
@@ -335,6 +336,8 @@ public class AdManager : MonoBehaviour
     /// </summary>
     private void HandleShowResult(UnityEngine.Advertisements.ShowResult result)
     {
+        // Played first, so a failed show that falls back to Vungle stops the sound again.
+        SoundManager.Instance.Play();
         switch (result)
         {
             case UnityEngine.Advertisements.ShowResult.Finished:		// 观看
@@ -352,7 +355,6 @@ public class AdManager : MonoBehaviour
                 handleFailed = null;
                 break;
         }
-        SoundManager.Instance.Play();
     }
 
     #region ADMob
@@ -361,10 +363,8 @@ public class AdManager : MonoBehaviour
     /// </summary>
     private void HandleMobInfo()
     {
-        while (m_AdmobInfos.Count > 0)
+        while (m_AdmobInfos.TryDequeue(out var info))
         {
-            var info = m_AdmobInfos.Dequeue();
-
             switch (info)
             {
                 case ADMobInfo.InterClosed:
@@ -400,21 +400,21 @@ public class AdManager : MonoBehaviour
     public void OnMobInterClosed(object sender, EventArgs args)
     {
         m_AdmobInfos.Enqueue(ADMobInfo.InterClosed);
-        // A zero-delay Invoke defers HandleMobInfo to Unity's main loop. The method is looked up
-        // by name.
-        base.Invoke("HandleMobInfo", 0);
+        // The SDK may call from its own thread, so HandleMobInfo runs from Update on the main
+        // thread.
+        callbackQueue.Enqueue(HandleMobInfo);
     }
 
     public void OnMobRewardClosed(object sender, EventArgs args)
     {
         m_AdmobInfos.Enqueue(ADMobInfo.RewardClosed);
-        Invoke("HandleMobInfo", 0);
+        callbackQueue.Enqueue(HandleMobInfo);
     }
 
     public void OnMobReward(object sender, EventArgs args)
     {
         m_AdmobInfos.Enqueue(ADMobInfo.Reward);
-        base.Invoke("HandleMobInfo", 0);
+        callbackQueue.Enqueue(HandleMobInfo);
     }
 
     #endregion
@@ -430,13 +430,13 @@ public class AdManager : MonoBehaviour
     {
         Debug.Log("=============admob 激励 关闭=================");
 
-        // The next reward video is requested 6 s after closing, and any pending callback is
-        // dropped at that point.
+        // A pending callback is dropped on closing, and the next reward video is requested 6 s
+        // later.
         isLoadAdmobVideoAd = false;
 
         callbackQueue.Enqueue(() => {
+            handleFinished = null;
             CoroutineManager.Instance.DelayAction(6f,()=>{
-                handleFinished = null;
                 RequestRewardBasedVideo();
             });
         });
@@ -449,7 +449,6 @@ public class AdManager : MonoBehaviour
 
         callbackQueue.Enqueue(() => {
             CoroutineManager.Instance.DelayAction(6f, () => {
-                handleFinished = null;
                 RequestRewardBasedVideo();
             });
         });
@@ -481,12 +480,12 @@ public class AdManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Handles both Vungle placements and grants any pending reward without checking arg. After
-    /// ShowAd, handleFinished is null.
+    /// Handles both Vungle placements and grants a pending reward only for a view watched to the
+    /// end. After ShowAd, handleFinished is null.
     /// </summary>
     public void onVungleInterFinishedEvent(string placeId, AdFinishedEventArgs arg)
 	{
-        if (handleFinished != null)
+        if (handleFinished != null && arg.IsCompletedView)
         {
             handleFinished();
         }

@@ -142,8 +142,6 @@ public class ME8_Box : MissionExtendsBase
         }
         if (!success)
         {
-            // Called after every move that does not solve the puzzle.
-            m_mission.OpenBox();
             t.OnComplete(() =>
             {
                 m_BoxItemImages[_region].color = Color.clear;
@@ -155,6 +153,7 @@ public class ME8_Box : MissionExtendsBase
         }
         else
         {
+            m_mission.OpenBox();
             m_ResetTrigger.raycastTarget = false;
             for (int i = 0; i < m_BoxItemImages.Length; i++)
             {

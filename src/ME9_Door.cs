@@ -19,6 +19,7 @@ public class ME9_Door : MissionExtendsBase
     {
         base.Close();
 
+        m_CardImage.DOKill();
         m_Text.DOComplete();
     }
 

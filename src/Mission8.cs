@@ -28,7 +28,7 @@ public class Mission8 : MissionBase
 
     public void OpenBox()
     {
-        // Called by ME8_Box after each move that does not solve it.
+        // Called by ME8_Box on the move that solves it.
         m_BoxOpenImage.color = Color.white;
     }
 

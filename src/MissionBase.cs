@@ -47,9 +47,8 @@ public class MissionBase : MonoBehaviour {
     {
         get
         {
-            // Once every ad hint is used, or a purchase leaves the index at -1 past the array, the
-            // wait reads as 0; a value of -1 would throw here.
-            if (m_NowAdIndex >= m_AdNeedTime.Length)
+            // Once every ad hint is used, or a purchase leaves the index at -1, the wait reads as 0.
+            if (m_NowAdIndex < 0 || m_NowAdIndex >= m_AdNeedTime.Length)
                 return 0;
             else
                 return m_AdNeedTime[m_NowAdIndex];
@@ -104,6 +103,7 @@ public class MissionBase : MonoBehaviour {
             // The next index follows the highest watched hint. For example, if hints 0 and 2 are
             // stored as watched, the index becomes 3, even though hint 1 is unwatched.
             m_IsWatchAd = new bool[m_AdNeedTime.Length];
+            m_NowAdIndex = -1;
 
             for(int i = 0; i < m_IsWatchAd.Length; i++)
             {

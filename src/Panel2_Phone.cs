@@ -82,8 +82,8 @@ public class Panel2_Phone : MonoBehaviour
    }
 
    /// <summary>
-   /// Finishes running tweens and sets colours directly so the next opening starts from the idle
-   /// look.
+   /// Finishes the phone's fade, stops the number's blink before its hang-up runs, and sets colours
+   /// directly so the next opening starts from the idle look.
    /// </summary>
    public void Btn_Close()
    {
@@ -92,7 +92,7 @@ public class Panel2_Phone : MonoBehaviour
          m_IsGetPhone = false;
          m_PhoneImage.DOComplete();
          m_PhoneImage.color = Color.white;
-         m_NumText.DOComplete();
+         m_NumText.DOKill();
          m_NumText.text = string.Empty;
          m_NumText.color = Color.black;
          m_LightScreen.color = new Color(1, 1, 1, 0);

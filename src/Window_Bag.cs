@@ -220,6 +220,9 @@ public class Window_Bag : WindowBase
             }
         }
         m_ItemCount = 0;
+        // The list scrolls back to the top, so the next items start in view.
+        m_VerticalTrans.DOKill();
+        m_VerticalTrans.anchoredPosition = new Vector2(m_VerticalTrans.anchoredPosition.x, 0);
     }
 
     public void MEClose()
@@ -240,7 +243,7 @@ public class Window_Bag : WindowBase
     private void OpenMissionExtends(ItemInfo info)
     {
         MEInfo meinfo;
-        GetMEInfo(out meinfo, info);
+        if (!GetMEInfo(out meinfo, info)) return;
         if (string.IsNullOrEmpty(meinfo.m_Parent))
         {
             UIRoot.Instance.OpenMissionExtends<MissionExtendsBase>(meinfo.m_MEGo, MissionManager.Instance.m_MissionNow);
@@ -272,8 +275,8 @@ public class Window_Bag : WindowBase
         if (m_ItemCount >= ItemCount)
         {
             item.gameObject.SetActive(false);
-            float targetValue = m_VerticalTrans.anchoredPosition.y - m_VerticalLayout.spacing;
             m_VerticalTrans.DOComplete();
+            float targetValue = m_VerticalTrans.anchoredPosition.y - m_VerticalLayout.spacing;
             m_VerticalTrans.DOAnchorPosY(Mathf.Clamp(targetValue, 0, targetValue), 0.1f);
         }
     }

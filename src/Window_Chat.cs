@@ -216,7 +216,10 @@ public class Window_Chat : WindowBase
         }
         if (!m_fiisehdClose && m_FinishedCallBack != null)
         {
-            m_FinishedCallBack();
+            // Cleared first, so it runs once even if it closes or reopens this window.
+            System.Action callBack = m_FinishedCallBack;
+            m_FinishedCallBack = null;
+            callBack();
             return;
         }
         else

@@ -1,8 +1,11 @@
 // Stand-in for the Vungle SDK (global Vungle class and AdFinishedEventArgs): every placement has an
-// ad available, and a played ad finishes at once.
+// ad available, and a played ad is watched to the end at once.
 using System;
 
-public class AdFinishedEventArgs { }
+public class AdFinishedEventArgs
+{
+    public bool IsCompletedView { get; set; }
+}
 
 public static class Vungle
 {
@@ -18,6 +21,6 @@ public static class Vungle
     public static void playAd(string placementId)
     {
         Console.WriteLine("Vungle: ad played (" + placementId + ")");
-        onAdFinishedEvent?.Invoke(placementId, new AdFinishedEventArgs());
+        onAdFinishedEvent?.Invoke(placementId, new AdFinishedEventArgs { IsCompletedView = true });
     }
 }

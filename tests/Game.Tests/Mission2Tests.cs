@@ -64,6 +64,14 @@ public class Mission2Tests : GameTest
         Dial("");
         Combine();
         Assert.True(bag.HasItem("Paper", out _) && !bag.HasItem("CodePaper", out _));
+
+        // Closed while the answered call still blinks: the call counts and the phone stays down.
+        Do("tap Panel2_Phone Btn_Close");
+        Dial("335707");
+        Get<Panel2_Phone>("Panel2_Phone").Btn_SetNum("4");
+        Do("tap Panel2_Phone Btn_Close");
+        Combine();
+        Assert.True(bag.HasItem("CodePaper", out _));
     }
 
     [Fact]

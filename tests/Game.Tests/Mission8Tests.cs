@@ -53,6 +53,7 @@ public class Mission8Tests : GameTest
         Assert.Equal(0f, Cell(7).color.a);
         Assert.Equal("Tile11", Cell(12).sprite.name);
         Assert.False(Get<Image>("KeyImage").raycastTarget);
+        Assert.Equal(0f, Get<Image>("BoxOpenImage").color.a);
 
         Do($"tap {Box} Btn_Reset");
         Assert.Equal("Tile6", Cell(7).sprite.name);
@@ -61,6 +62,7 @@ public class Mission8Tests : GameTest
         Assert.Equal(0f, Cell(12).color.a);
         foreach (int cell in Solution) Do($"tap {Box} Btn_ItemClick {cell}");
         Assert.True(Get<Image>("KeyImage").raycastTarget);
+        Assert.Equal(Color.white, Get<Image>("BoxOpenImage").color);
     }
 
     [Fact]
