@@ -1,6 +1,6 @@
 // Stand-in for Unity's player loop: the scene's root objects and one frame loop that the host and
-// the tests drive (Engine.Step / Engine.Run). A frame: Time, Start, Update, coroutines, Invoke,
-// tweens, then the deferred destroys.
+// the tests drive (Engine.Step / Engine.Run). A frame: Time, Start, Update, coroutines, tweens,
+// then the deferred destroys.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -16,7 +16,6 @@ namespace UnityEngine
 
         internal static readonly List<GameObject> Roots = new List<GameObject>();
         static readonly List<Object> s_ToDestroy = new List<Object>();
-        static readonly List<(MonoBehaviour target, string method, float time)> s_Invokes = new List<(MonoBehaviour, string, float)>();
 
         internal static void AddRoot(GameObject go)
         {
@@ -30,14 +29,11 @@ namespace UnityEngine
             if (!s_ToDestroy.Contains(obj)) s_ToDestroy.Add(obj);
         }
 
-        internal static void AddInvoke(MonoBehaviour target, string method, float time) => s_Invokes.Add((target, method, time));
-
         /// <summary>Empties the scene, the pending work, the tweens and the ad SDKs' handlers, for a fresh start.</summary>
         public static void Reset()
         {
             Roots.Clear();
             s_ToDestroy.Clear();
-            s_Invokes.Clear();
             DG.Tweening.DOTween.KillAll();
             GoogleMobileAds.Api.RewardBasedVideoAd.Instance = new GoogleMobileAds.Api.RewardBasedVideoAd();
             Vungle.Reset();
@@ -67,16 +63,6 @@ namespace UnityEngine
             foreach (var b in behaviours.Where(b => !b.m_Destroyed))
                 foreach (var co in b.m_Coroutines.ToList())
                     if (b.m_Coroutines.Contains(co) && co.Ready(dt)) co.MoveNext();
-
-            for (int i = 0; i < s_Invokes.Count; i++)
-            {
-                var inv = s_Invokes[i];
-                inv.time -= dt;
-                s_Invokes[i] = inv;
-                if (inv.time > 0) continue;
-                s_Invokes.RemoveAt(i--);
-                if (inv.target) inv.target.SendMessage(inv.method);
-            }
 
             DG.Tweening.DOTween.ManualUpdate(dt, dt);
 

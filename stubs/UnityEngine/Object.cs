@@ -244,8 +244,6 @@ namespace UnityEngine
         {
             foreach (var co in m_Coroutines.ToList()) co.Stop();
         }
-
-        public void Invoke(string methodName, float time) => Engine.AddInvoke(this, methodName, time);
     }
 
     [AttributeUsage(AttributeTargets.Field)]
