@@ -19,7 +19,7 @@ public class AdManager : MonoBehaviour
     public static AdManager Instance { get; private set; }
 
     #region ADMob
-    private ConcurrentQueue<AdManager.ADMobInfo> m_AdmobInfos = new ConcurrentQueue<AdManager.ADMobInfo>();
+    private ConcurrentQueue<ADMobInfo> m_AdmobInfos = new ConcurrentQueue<ADMobInfo>();
     private int m_MobBannerRequestTime = 10;
     private Action handleFinished;
     private Action handleFailed;

@@ -92,7 +92,7 @@ public class GameManager : MonoBehaviour
     {
         // The next mission is the current enum value plus one. The analytics event logs this next
         // number, even past the last mission.
-        MissionName name = (MissionName)(int)(m_MissionManager.m_MissionNow.m_MissionName + 1);
+        MissionName name = m_MissionManager.m_MissionNow.m_MissionName + 1;
 
         // Analystics
         Analytics.CustomEvent("MissionFinished", new Dictionary<string, object>

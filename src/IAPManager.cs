@@ -150,7 +150,7 @@ public class IAPManager : MonoBehaviour, IStoreListener
 
         if (args.purchasedProduct.definition.id.Equals(ProductName.r8_remove_ad.ToString()))
         {
-            PlayerPrefs.SetInt(args.purchasedProduct.definition.id.ToString(), 1);
+            PlayerPrefs.SetInt(args.purchasedProduct.definition.id, 1);
 
             AppConst.IsBuyAd = true;
             AdManager.Instance.StopTimer();

@@ -25,7 +25,7 @@ public class ME2_SwingPassword : MissionExtendsBase
         // Input only grows and is compared as a whole, so one extra digit must be removed with
         // back or clear.
         m_myKye += index;
-        m_Text.text = m_myKye.ToString();
+        m_Text.text = m_myKye;
 
         if (m_myKye.Equals(m_correctKeys))
         {
@@ -49,7 +49,7 @@ public class ME2_SwingPassword : MissionExtendsBase
         if (m_myKye.Length >= 1)
         {
             m_myKye = m_myKye.Remove(m_myKye.Length - 1);
-            m_Text.text = m_myKye.ToString();
+            m_Text.text = m_myKye;
         }
     }
 

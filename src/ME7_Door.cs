@@ -54,7 +54,7 @@ public class ME7_Door : MissionExtendsBase
         if (m_mykey.Length >= 1)
         {
             m_mykey = m_mykey.Remove((m_mykey.Length - 1));
-            m_PasswordText.text = m_mykey.ToString();
+            m_PasswordText.text = m_mykey;
         }
     }
 

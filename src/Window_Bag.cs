@@ -256,7 +256,7 @@ public class Window_Bag : WindowBase
 
     private BagItem AddItem()
     {
-        Transform t = (Instantiate(m_BagItemPrefab) as GameObject).transform;
+        Transform t = Instantiate(m_BagItemPrefab).transform;
         t.SetParent(m_VerticalTrans, false);
         BagItem item = t.GetComponent<BagItem>();
         item.Init(this);
