@@ -82,8 +82,6 @@ public class AdManager : MonoBehaviour
     {
         Instance = this;
 
-        var adSize = new AdSize((int)(640 * UIRoot.Instance.m_Canvas.scaleFactor/2f),(int)(100 * UIRoot.Instance.m_Canvas.scaleFactor / 2f));
-
         //Unity 
         UnityEngine.Advertisements.Advertisement.Initialize(AppConst.UnityAdId, AppConst.AdTestMode);
 
@@ -455,9 +453,6 @@ public class AdManager : MonoBehaviour
     }
     public void HandleRewardBasedVideoRewarded(object sender, Reward args)
     {
-        string type = args.Type;
-        double amount = args.Amount;
-
         Debug.Log("=============admob 激励 奖励=================");
         // The reward runs through callbackQueue so that handleFinished executes on the main
         // thread.

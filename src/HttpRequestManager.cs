@@ -30,10 +30,9 @@ public class HttpRequestManager : MonoBehaviour
 
         if( request.isDone && string.IsNullOrEmpty(request.error) )
         {
-            string encodingword = Convert.ToString(request.text);
             // The body must be Base64 of UTF-8 JSON. Otherwise FromBase64String throws, which ends
             // the coroutine with no callback.
-            byte[] bytesToDecode = Convert.FromBase64String(encodingword);
+            byte[] bytesToDecode = Convert.FromBase64String(request.text);
 
             string result = Encoding.UTF8.GetString(bytesToDecode);
             Debug.Log(string.Format("Receive:{0}", result));
@@ -47,11 +46,11 @@ public class HttpRequestManager : MonoBehaviour
         {
             if ( FailedToDo )
             {
-                Type type1 = typeof(T);       
+                Type type = typeof(T);       
 
                 // T needs a public parameterless constructor, so its field defaults reach the
                 // callback.
-                T data = (T)type1.Assembly.CreateInstance(type1.FullName); 
+                T data = (T)type.Assembly.CreateInstance(type.FullName); 
 
                 if (finishCallBack != null)
                 {

@@ -38,8 +38,6 @@ public class ItemInfo
     /// </summary>
     public static implicit operator ItemInfo(CSInfo csinfo)
     {
-        ItemInfo temp = new ItemInfo(csinfo.m_NewName, csinfo.m_Sprite, csinfo.m_ItemType, csinfo.m_BigSprite);
-
-        return temp;
+        return new ItemInfo(csinfo.m_NewName, csinfo.m_Sprite, csinfo.m_ItemType, csinfo.m_BigSprite);
     }
 }

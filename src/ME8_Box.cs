@@ -131,8 +131,6 @@ public class ME8_Box : MissionExtendsBase
         // so each transform stays at its cell.
         m_BoxItemtrans[region].DOAnchorPos(posy, 0.1f);
         Tweener t = m_BoxItemtrans[target].DOAnchorPos(posx, 0.1f);
-        int _region = region;
-        int _target = target;
         bool success = false;
         // Stops at the first cell out of place; success stays true only if all thirteen match.
         for (int index = 0; index < 13; index++)
@@ -144,11 +142,11 @@ public class ME8_Box : MissionExtendsBase
         {
             t.OnComplete(() =>
             {
-                m_BoxItemImages[_region].color = Color.clear;
-                m_BoxItemImages[_target].sprite = m_BoxItemImages[_region].sprite;
-                m_BoxItemImages[_target].color = Color.white;
-                m_BoxItemtrans[_region].anchoredPosition = posx;
-                m_BoxItemtrans[_target].anchoredPosition = posy;
+                m_BoxItemImages[region].color = Color.clear;
+                m_BoxItemImages[target].sprite = m_BoxItemImages[region].sprite;
+                m_BoxItemImages[target].color = Color.white;
+                m_BoxItemtrans[region].anchoredPosition = posx;
+                m_BoxItemtrans[target].anchoredPosition = posy;
             });
         }
         else

@@ -23,15 +23,15 @@ public class Mission10 : MissionBase
         // Slot 1 leads to the first extension; slot 0 plays entries 3 and 4 and leads straight to
         // the ending.
         m_ChatActions = new Action[2];
-        m_ChatActions[1] = new Action(() => 
+        m_ChatActions[1] = () => 
         {
             m_FinallyPanel.SetActive(true);
             m_Chat.OpenWindow(m_ChatDatas[1], () => 
             {
                 UIRoot.Instance.OpenMissionExtends<MissionExtendsBase>(m_MEFirset, this);
             });
-        });
-        m_ChatActions[0] = new Action(() =>
+        };
+        m_ChatActions[0] = () =>
         {
             m_Chat.OpenWindow(m_ChatDatas[3], () => 
             {
@@ -41,7 +41,7 @@ public class Mission10 : MissionBase
                     UIRoot.Instance.OpenMissionExtends<ME10_End>(m_MEEnd, this);
                 });
             },false);
-        });
+        };
 
         // An endless yoyo fade gives the screen a constant flicker.
         m_ComputerImage.DOFade(0, 0.1f).SetLoops(-1, LoopType.Yoyo);

@@ -56,7 +56,6 @@ public class Mission2 : MissionBase
     {
         while (true)
         {
-            int num = Random.Range(0, 1);
             // An int range excludes its upper bound, so alpha is 0 or 1, giving an on/off flicker
             // every 0.2 seconds.
             m_LightImage.DOFade(Random.Range(0,2), 0.05f);

@@ -47,15 +47,14 @@ public class Panel3_Heart : MonoBehaviour
       else
       {
          // Only the clicked button is blocked until its sprite fade out and back in ends.
-         int _index = index;
-         m_ButtonImages[_index].raycastTarget = false;
+         m_ButtonImages[index].raycastTarget = false;
 
-         m_HeartImages[_index].DOFade(0, 0.25f).OnComplete(() =>
+         m_HeartImages[index].DOFade(0, 0.25f).OnComplete(() =>
         {
-           m_HeartImages[_index].sprite = m_HeartSprites[m_myKeys[_index]];
-           m_HeartImages[_index].DOFade(1, 0.25f).OnComplete(() =>
+           m_HeartImages[index].sprite = m_HeartSprites[m_myKeys[index]];
+           m_HeartImages[index].DOFade(1, 0.25f).OnComplete(() =>
             {
-               m_ButtonImages[_index].raycastTarget = true;
+               m_ButtonImages[index].raycastTarget = true;
             });
         });
 

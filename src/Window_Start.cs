@@ -33,8 +33,7 @@ public class Window_Start : WindowBase
         m_SoundSpriteState[0].pressedSprite = m_SoundSprites[2];
         m_SoundSpriteState[1].pressedSprite = m_SoundSprites[3];
         
-        var t = typeof(MissionName);
-        m_names = System.Enum.GetNames(t);
+        m_names = System.Enum.GetNames(typeof(MissionName));
         // A mission is unlocked when its enum-name key is 1. This starts at the highest unlocked
         // index above 0, or stays at 0.
         for (int i = 1; i < m_names.Length; i++)
@@ -151,8 +150,7 @@ public class Window_Start : WindowBase
 
     public void Btn_UnLockMission()
     {
-        var t = typeof(MissionName);
-        string[] names = System.Enum.GetNames(t);
+        string[] names = System.Enum.GetNames(typeof(MissionName));
         // Marks every mission key as unlocked, including index 0.
         for (int i = 0; i < names.Length; i++)
         {

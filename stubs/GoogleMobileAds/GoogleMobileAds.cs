@@ -17,19 +17,14 @@ namespace GoogleMobileAds.Api
 
     public class AdSize
     {
-        public static readonly AdSize Banner = new AdSize(320, 50);
-        public AdSize(int width, int height) { }
+        public static readonly AdSize Banner = new AdSize();
     }
 
     public class AdFailedToLoadEventArgs : EventArgs { }
 
     public class CustomNativeEventArgs : EventArgs { }
 
-    public class Reward : EventArgs
-    {
-        public string Type { get; } = "Reward";
-        public double Amount { get; } = 1;
-    }
+    public class Reward : EventArgs { }
 
     public class BannerView
     {
