@@ -17,19 +17,19 @@ public class ME4_XRay : MissionExtendsBase
    public void Btn_KnifeToy()
    {
       // Owner object must be a Mission4.
-      Mission4 _m = (Mission4)this.m_Object;
+      Mission4 mission = (Mission4)this.m_Object;
       if (m_IsKninfeToy)
       {
-         _m.m_Bag.GetItem(new ItemInfo("Key", m_KeySprite, ItemType.Normal, null));
+         mission.m_Bag.GetItem(new ItemInfo("Key", m_KeySprite, ItemType.Normal, null));
          m_ToyBrokenImage.raycastTarget = false;
          m_KeyImage.DOFade(0, 1);
-         _m.GetKey();
+         mission.GetKey();
       }
       else
       {
-         if (_m.m_Bag.m_SelectedItem != null && _m.m_Bag.m_SelectedItem.m_Info.m_ItemName.Equals("Knife"))
+         if (mission.m_Bag.m_SelectedItem != null && mission.m_Bag.m_SelectedItem.m_Info.m_ItemName.Equals("Knife"))
          {
-            _m.m_Bag.UseItem(true);
+            mission.m_Bag.UseItem(true);
             m_ToyBrokenImage.DOFade(1, 1);
             m_KeyImage.DOFade(1, 1);
             m_IsKninfeToy = true;

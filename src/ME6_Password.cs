@@ -30,7 +30,7 @@ public class ME6_Password : MissionExtendsBase {
 		//数值+1，%10，值为0-9
 		m_myKeys[index] = (++m_myKeys[index]) % 10;
 		//每个数值偏移190
-		Tweener PSY = m_BoxNumTrans[index].DOAnchorPosY((m_myKeys[index]) * 190, 0.1f);
+		Tweener tweener = m_BoxNumTrans[index].DOAnchorPosY((m_myKeys[index]) * 190, 0.1f);
 		//0-9
 		m_panel.ChangeNum(index, m_myKeys[index]);
 
@@ -48,7 +48,7 @@ public class ME6_Password : MissionExtendsBase {
 			}
 
 			//删除密码界面
-			PSY.OnComplete(() => {
+			tweener.OnComplete(() => {
 				UIRoot.Instance.Btn_MissionExtendsClose();
 					//打开大盒子
 					m_panel.OpenBigBox();

@@ -125,12 +125,12 @@ public class ME8_Box : MissionExtendsBase
         // The tile value is moved into the empty cell, which becomes the region cell.
         m_myKey[target] = m_myKey[region];
         m_myKey[region] = 12;
-        Vector2 posx = m_BoxItemtrans[region].anchoredPosition;
-        Vector2 posy = m_BoxItemtrans[target].anchoredPosition;
+        Vector2 regionPos = m_BoxItemtrans[region].anchoredPosition;
+        Vector2 targetPos = m_BoxItemtrans[target].anchoredPosition;
         // The two cells swap positions; after the tween they snap back and sprites move instead,
         // so each transform stays at its cell.
-        m_BoxItemtrans[region].DOAnchorPos(posy, 0.1f);
-        Tweener t = m_BoxItemtrans[target].DOAnchorPos(posx, 0.1f);
+        m_BoxItemtrans[region].DOAnchorPos(targetPos, 0.1f);
+        Tweener t = m_BoxItemtrans[target].DOAnchorPos(regionPos, 0.1f);
         bool success = false;
         // Stops at the first cell out of place; success stays true only if all thirteen match.
         for (int index = 0; index < 13; index++)
@@ -145,8 +145,8 @@ public class ME8_Box : MissionExtendsBase
                 m_BoxItemImages[region].color = Color.clear;
                 m_BoxItemImages[target].sprite = m_BoxItemImages[region].sprite;
                 m_BoxItemImages[target].color = Color.white;
-                m_BoxItemtrans[region].anchoredPosition = posx;
-                m_BoxItemtrans[target].anchoredPosition = posy;
+                m_BoxItemtrans[region].anchoredPosition = regionPos;
+                m_BoxItemtrans[target].anchoredPosition = targetPos;
             });
         }
         else

@@ -102,9 +102,9 @@ public class Panel7_CupBoard : MonoBehaviour
         m_BoxImage.DOComplete();
         // Content shows only while the door is open and not yet picked up; the trigger follows the
         // same rule.
-        bool v = !m_isGetBox && m_IsCupBoardOpen[index] == true;
-        m_BoxTrigger.raycastTarget = v;
-        if (v == true)
+        bool show = !m_isGetBox && m_IsCupBoardOpen[index] == true;
+        m_BoxTrigger.raycastTarget = show;
+        if (show == true)
             m_BoxImage.DOFade(1, 1);
         else
             m_BoxImage.DOFade(0, 0.05f);
@@ -114,9 +114,9 @@ public class Panel7_CupBoard : MonoBehaviour
     {
         Btn_OpenCupBoard(index);
         m_LetterImage.DOComplete();
-        bool v = !m_isGetLetter && m_IsCupBoardOpen[index] == true;
-        m_LetterTrigger.raycastTarget = v;
-        if (v == true)
+        bool show = !m_isGetLetter && m_IsCupBoardOpen[index] == true;
+        m_LetterTrigger.raycastTarget = show;
+        if (show == true)
             m_LetterImage.DOFade(1, 1);
         else
             m_LetterImage.DOFade(0, 0.05f);

@@ -23,7 +23,7 @@ public class Window_Chat : WindowBase
 
     private bool m_isTypeWord;
     private bool m_isBegin;
-    private bool m_fiisehdClose;
+    private bool m_finishedClose;
 
     private System.Action m_FinishedCallBack;
 
@@ -58,7 +58,7 @@ public class Window_Chat : WindowBase
         m_ContentText.text = string.Empty; 
         m_chacaterIndex = m_nowIndex = 0;
         m_isBegin = false;
-        m_fiisehdClose = FinishedClose;
+        m_finishedClose = FinishedClose;
         // The ad timer stays stopped while the chat is open; Close restarts it.
         m_AdManager.StopTimer();
         m_FinishedCallBack = FinishedCallBack;
@@ -121,11 +121,11 @@ public class Window_Chat : WindowBase
         {
             for (int i = 0; i < m_ChacaterImages.Length; i++)
             {
-                var go = m_ChacaterImages[i];
-                go.DOComplete();
-                go.DOColor(new Color(1, 1, 1, 0), 0.25f).OnComplete(() =>
+                var image = m_ChacaterImages[i];
+                image.DOComplete();
+                image.DOColor(new Color(1, 1, 1, 0), 0.25f).OnComplete(() =>
                 {
-                    go.sprite = null;
+                    image.sprite = null;
                 });
             }
         }
@@ -214,7 +214,7 @@ public class Window_Chat : WindowBase
             OpenSelection();
             return;
         }
-        if (!m_fiisehdClose && m_FinishedCallBack != null)
+        if (!m_finishedClose && m_FinishedCallBack != null)
         {
             // Cleared first, so it runs once even if it closes or reopens this window.
             System.Action callBack = m_FinishedCallBack;
