@@ -15,7 +15,7 @@ public class AppConst : MonoBehaviour {
     #endregion
 
     /// <summary>
-    /// Ad cooldown, presumably in seconds, since the wait counter adds up Time.deltaTime.
+    /// Ad cooldown in seconds; AdManager's timer counts up once a second.
     /// </summary>
     public static readonly int NormalAdCd = 180;
 

@@ -89,8 +89,8 @@ public class Mission6 : MissionBase
         m_ServiceTrigger.raycastTarget = false;
         m_SceneryTrigger.raycastTarget = false;
         m_DoorTrigger.raycastTarget = false;
-        // 3f / 2 is a 1.5x zoom; the position moves the chosen area to the centre.
-        m_ScaleTrans.DOScale(new Vector2(3f / 2, 3f / 2), 0.5f);
+        // A 1.5x zoom; the position moves the chosen area to the centre.
+        m_ScaleTrans.DOScale(new Vector2(1.5f, 1.5f), 0.5f);
         m_ScaleTrans.DOLocalMove(new Vector2(284f, 50f), 0.5f);
         m_CloseGo.SetActive(true);
     }
@@ -100,7 +100,7 @@ public class Mission6 : MissionBase
         m_ServiceTrigger.raycastTarget = false;
         m_SceneryTrigger.raycastTarget = false;
         m_DoorTrigger.raycastTarget = false;
-        m_ScaleTrans.DOScale(new Vector2(3f / 2, 3f / 2), 0.5f);
+        m_ScaleTrans.DOScale(new Vector2(1.5f, 1.5f), 0.5f);
         m_ScaleTrans.DOLocalMove(new Vector2(-284, 80f), 0.5f);
         m_CloseGo.SetActive(true);
     }
@@ -110,7 +110,7 @@ public class Mission6 : MissionBase
         m_ServiceTrigger.raycastTarget = false;
         m_SceneryTrigger.raycastTarget = false;
         m_DoorTrigger.raycastTarget = false;
-        m_ScaleTrans.DOScale(new Vector2(3f / 2, 3f / 2), 0.5f);
+        m_ScaleTrans.DOScale(new Vector2(1.5f, 1.5f), 0.5f);
         m_ScaleTrans.DOLocalMove(new Vector2(100, 80), 0.5f);
         m_CloseGo.SetActive(true);
     }

@@ -16,7 +16,7 @@ public class SoundManager : MonoBehaviour
         m_AL = gameObject.AddComponent<AudioListener>();
         m_ASBGM = gameObject.AddComponent<AudioSource>();
         m_ASEffect = gameObject.AddComponent<AudioSource>();
-        m_ACs = Resources.LoadAll<AudioClip>("Sounds/");
+        m_ACs = Resources.LoadAll<AudioClip>(AppConst.SoundPath);
         m_ASBGM.clip = m_ACs[0];
         m_ASBGM.loop = true;
         m_ASEffect.playOnAwake = m_ASBGM.playOnAwake = false;
